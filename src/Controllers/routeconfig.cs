@@ -1,0 +1,25 @@
+using System.Web.Mvc;
+using System.Web.Routing;
+
+namespace DrasaVex
+{
+    public class RouteConfig
+    {
+        public static void RegisterRoutes(RouteCollection routes)
+        {
+            routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
+
+            Route routePOST = routes.MapRoute(
+                name: "POST",
+                url: "{controller}/{action}/{id}",
+                defaults: new { controller = "Home", action = "Index", id = UrlParameter.Optional }
+            );
+
+            Route routeGET = routes.MapRoute(
+                name: "GET",
+                url: "{methodName}",
+                defaults: new { controller = "Home", action = "Index", id = UrlParameter.Optional }
+            );
+        }
+    }
+}

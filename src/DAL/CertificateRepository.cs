@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace DrasaVex.DAL
+{
+    using DrasaVex.Models;
+
+    public class CertificateRepository : IDisposable
+    {
+        private ALVETRAContext db;
+
+        public CertificateRepository()
+        {
+            this.db = new ALVETRAContext();
+        }
+
+        public bool Add_Update(Certificate model)
+        {
+            bool result = false;
+
+            try
+            {
+                Certificate dbCertificate = this.db.Certificates.Find(new object[] { model.Certificateid });
+
+                if (dbCertificate == null)
+                {
+                    Certificate newCertificate = this.db.Certificates.Add(model);
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    dbCertificate.Text = model.Text;
+                    dbCertificate.Order = model.Order;
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public bool Delete(int certificateid)
+        {
+            bool result = false;
+
+            try
+            {
+                Certificate dbCertificate = this.db.Certificates.Find(new object[]
+                                                                          {
+                                                                              certificateid
+                                                                          });
+
+                if (dbCertificate != null)
+                {
+                    Certificate deleteCertificate = this.db.Certificates.Remove(dbCertificate);
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public bool Upload_Image(int certificateid, string imagename)
+        {
+            bool result = false;
+
+            try
+            {
+                Certificate dbCertificate = this.db.Certificates.Find(new object[]
+                                                                          {
+                                                                              certificateid
+                                                                          });
+
+                if (dbCertificate != null)
+                {
+                    dbCertificate.Imagename = imagename;
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public List<Certificate> Get_Certificates()
+        {
+            List<Certificate> result = this.db.Certificates.OrderBy(x => x.Order).ToList();
+            return result;
+        }
+
+        public void Dispose()
+        {
+            this.db.Dispose();
+        }
+    }
+}

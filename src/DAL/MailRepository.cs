@@ -1,0 +1,47 @@
+using DrasaVex.Models;
+using System;
+
+namespace DrasaVex.DAL
+{
+    public class MailRepository : IDisposable
+    {
+        ALVETRAContext db = null;
+
+        public MailRepository()
+        {
+            db = new ALVETRAContext();
+        }
+
+        public bool Add_Update(DrasaVex.Models.Mail model)
+        {
+            var status = false;
+            try
+            {
+            
+                var _mail = db.Mails.Find(new object[] { 1 });
+                db.Entry(_mail).CurrentValues.SetValues(model);
+                var _rowefect=db.SaveChanges();
+                status = true;
+            }
+            catch (Exception ex)
+            {
+                string message = ex.Message.ToString();
+
+                status = false;
+            }
+            return status;
+        }
+
+        public Models.Mail GetMail()
+        {
+            
+
+            var _mail= db.Mails.Find(new object[] { 1 });
+            return _mail;
+        }
+        public void Dispose()
+        {
+            db.Dispose();
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using DrasaVex.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DrasaVex.DAL
+{
+    public class MessageRepository : IDisposable
+    {
+        ALVETRAContext db = null;
+
+        public MessageRepository()
+        {
+            db = new ALVETRAContext();
+        }
+        
+        public bool Add_Message(DrasaVex.Models.Message model)
+        {
+            var status = false;
+
+            try
+            {
+                model.Createdate = DateTime.Now;
+
+                var result = db.Messages.Add(model);
+                db.SaveChanges();
+                status = true;
+            }
+            catch (Exception ex)
+            {
+                status = false;
+                string message = ex.Message.ToString();
+                
+            }
+
+            return status;
+        }
+
+        public List<Message> Get_Messages()
+        {
+            return db.Messages.OrderBy(m => m.Createdate).ToList();
+        }
+
+        public bool Message_Delete(int messageid)
+        {
+            var status = false;
+            try
+            {
+                var _msg = db.Messages.Find(new object[] { messageid });
+
+                if (_msg!=null)
+                {
+                    var result = db.Messages.Remove(_msg);
+                    db.SaveChanges();
+                    status = true;
+                }
+                else
+                    status = false;
+
+            }
+            catch (Exception ex)
+            {
+                status = false;
+                string message = ex.Message.ToString();
+               
+            }
+
+            return status;
+        }
+        public void Dispose()
+        {
+            db.Dispose();
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using DrasaVex.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DrasaVex.DAL
+{
+    public class PartnerRepository : IDisposable
+    {
+        ALVETRAContext db = null;
+
+        public PartnerRepository()
+        {
+            db = new ALVETRAContext();
+        }
+
+        public bool Partner_Add_Update(DrasaVex.Models.PartnerImage model)
+        {
+            var status = false;
+            try
+            {
+               
+                var _partner = db.Partners.Find(new object[] { model.Imageid });
+
+                if (_partner != null)
+                {
+                    _partner.Imagename = model.Imagename;
+                    var _rowefect = db.SaveChanges();
+                    status = true;
+                }
+                else
+                {
+                    var result = db.Partners.Add(model);
+                    var _rowefect = db.SaveChanges();
+                    status = true;
+                }
+               
+            }
+            catch (Exception ex)
+            {
+                string message = ex.Message.ToString();
+
+                status = false;
+            }
+
+            return status;
+        }
+
+        public bool Partner_Delete(int imageid)
+        {
+            var status = false;
+            try
+            {
+                var _partner = db.Partners.Find(new object[] { imageid });
+
+                if (_partner != null)
+                {
+                    var result = db.Partners.Remove(_partner);
+                    var _rowefect = db.SaveChanges();
+                    status = true;
+                }
+
+            }
+            catch (Exception ex)
+            {
+                string message = ex.Message.ToString();
+
+                status = false;
+            }
+
+            return status;
+        }
+
+        public List<PartnerImage> Get_Partners()
+        {
+
+            return db.Partners.ToList();
+        }
+        public void Dispose()
+        {
+            db.Dispose();
+        }
+    }
+}

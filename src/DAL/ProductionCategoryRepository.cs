@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace DrasaVex.DAL
+{
+    using DrasaVex.ExtensionMethods;
+    using DrasaVex.Models;
+
+    public class ProductionCategoryRepository : IDisposable
+    {
+        private ALVETRAContext db;
+
+        public ProductionCategoryRepository()
+        {
+            this.db = new ALVETRAContext();
+        }
+
+        public bool Add_Update(ProductionCategory model)
+        {
+            bool result = false;
+
+            try
+            {
+                ProductionCategory dbProductionCategory = this.db.Productioncategories.Find(new object[] { model.Productioncategoryid });
+
+                if (dbProductionCategory == null)
+                {
+                    model.Seourl = model.Name.Trim().To_Seo_Url();
+
+                    ProductionCategory newProductionCategory = this.db.Productioncategories.Add(model);
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    dbProductionCategory.Name = model.Name.Trim();
+                    dbProductionCategory.Seourl = model.Name.To_Seo_Url();
+                    dbProductionCategory.Order = model.Order;
+                    dbProductionCategory.Showinmainpage = model.Showinmainpage;
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public bool Delete(int productioncategoryid)
+        {
+            bool result = false;
+
+            try
+            {
+                ProductionCategory dbProductionCategory = this.db.Productioncategories.Find(new object[]
+                                                                                       {
+                                                                                           productioncategoryid
+                                                                                       });
+
+                if (dbProductionCategory != null)
+                {
+                    ProductionCategory deleteProductionCategory = this.db.Productioncategories.Remove(dbProductionCategory);
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public List<ProductionCategory> Get_All()
+        {
+            List<ProductionCategory> result = this.db.Productioncategories.OrderBy(x => x.Order).ToList();
+            return result;
+        }
+
+        public void Dispose()
+        {
+            this.db.Dispose();
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace DrasaVex.DAL
+{
+    using DrasaVex.ExtensionMethods;
+    using DrasaVex.Models;
+
+    public class ProjectCategoryRepository : IDisposable
+    {
+        private ALVETRAContext db;
+
+        public ProjectCategoryRepository()
+        {
+            this.db = new ALVETRAContext();
+        }
+
+        public bool Add_Update(ProjectCategory model)
+        {
+            bool result = false;
+
+            try
+            {
+                ProjectCategory dbProjectCategory = this.db.Projectcategories.Find(new object[] { model.Projectcategoryid });
+
+                if (dbProjectCategory == null)
+                {
+                    model.Seourl = model.Name.Trim().To_Seo_Url();
+
+                    ProjectCategory newProjectCategory = this.db.Projectcategories.Add(model);
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    dbProjectCategory.Name = model.Name.Trim();
+                    dbProjectCategory.Seourl = model.Name.To_Seo_Url();
+                    dbProjectCategory.Order = model.Order;
+                    dbProjectCategory.Showinmainpage = model.Showinmainpage;
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public bool Delete(int projectcategoryid)
+        {
+            bool result = false;
+
+            try
+            {
+                ProjectCategory dbProjectCategory = this.db.Projectcategories.Find(new object[]
+                                                                                       {
+                                                                                           projectcategoryid
+                                                                                       });
+
+                if (dbProjectCategory != null)
+                {
+                    ProjectCategory deleteProjectCategory = this.db.Projectcategories.Remove(dbProjectCategory);
+
+                    int sonuc = this.db.SaveChanges();
+
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string hata = ex.Message.ToString();
+                result = false;
+            }
+
+            return result;
+        }
+
+        public List<ProjectCategory> Get_All()
+        {
+            List<ProjectCategory> result = this.db.Projectcategories.OrderBy(x => x.Order).ToList();
+            return result;
+        }
+
+        public void Dispose()
+        {
+            this.db.Dispose();
+        }
+    }
+}

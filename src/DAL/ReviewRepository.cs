@@ -1,0 +1,105 @@
+using DrasaVex.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Data.Entity;
+
+namespace DrasaVex.DAL
+{
+    public class ReviewRepository : IDisposable
+    {
+        private ALVETRAContext db = new ALVETRAContext();
+        public ReviewRepository()
+        {
+        }
+        public bool Add_Update(Review model)
+        {
+            bool result = false;
+            try
+            {
+                Review _review = db.Reviews.Find(new object[] { model.Reviewid });
+
+                if (_review == null)
+                {
+                    model.Imagename = "";
+                    var x = db.Reviews.Add(model);
+                    int _result = db.SaveChanges();
+                    result = true;
+                }
+                else
+                {
+                    _review.Name = model.Name;
+                    _review.Company = model.Company;
+                    _review.Text = model.Text;
+                    _review.Order = model.Order;
+                    int _result = db.SaveChanges();
+                    result = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                string _error = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+        public bool Delete(int reviewid)
+        {
+            bool result = false;
+            try
+            {
+                Review _rev = db.Reviews.Find(new object[] { reviewid });
+                if (_rev != null)
+                {
+                    var x = db.Reviews.Remove(_rev);
+                    int _result = db.SaveChanges();
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string _error = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+        public bool Upload_Image(int reviewid, string imagename)
+        {
+            bool result = false;
+            try
+            {
+                Review _rev = db.Reviews.Find(new object[] { reviewid });
+                if (_rev != null)
+                {
+                    _rev.Imagename = imagename;
+                    int _result = db.SaveChanges();
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string _error = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+        public List<Review> Get_Reviews()
+        {
+            var _list = db.Reviews.ToList();
+            return _list;
+        }
+        public void Dispose()
+        {
+            db.Dispose();
+        }
+    }
+}

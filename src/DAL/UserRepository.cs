@@ -1,0 +1,89 @@
+using DrasaVex.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Data.Entity;
+
+namespace DrasaVex.DAL
+{
+    public class UserRepository : IDisposable
+    {
+        private ALVETRAContext db = new ALVETRAContext();
+
+        public UserRepository()
+        {
+        }
+        public User Login_Check(string username, string password)
+        {
+            User _controlfind;
+            try
+            {
+                _controlfind = db.Users.Where(s => s.Username == username && s.Password == password && s.Active == true).Single();
+            }
+            catch (Exception ex)
+            {
+                string _error = ex.Message.ToString();
+                _controlfind = null;
+            }
+            return _controlfind;
+        }
+        public bool Add_Update(User model)
+        {
+            bool result = false;
+            try
+            {
+                User _controlfind = db.Users.Find(new object[] { model.Userid });
+                if (_controlfind == null)
+                {
+                    var x = db.Users.Add(model);
+                }
+                else
+                {
+                    db.Entry(_controlfind).CurrentValues.SetValues(model);
+                }
+                var _result = db.SaveChanges();
+                result = true;
+            }
+            catch (Exception ex)
+            {
+                string _error = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+        public bool Delete(User model)
+        {
+            bool result = false;
+            try
+            {
+                User _controlfind = db.Users.Find(new object[] { model.Userid });
+                if (_controlfind != null)
+                {
+                    var x = db.Users.Remove(_controlfind);
+                    var _result = db.SaveChanges();
+                    result = true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string _error = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+        public List<User> Get_All()
+        {
+            var searchresult = db.Users.OrderBy(s => s.Active == true).ToList();
+            return searchresult;
+        }
+        public void Dispose()
+        {
+            db.Dispose();
+        }
+    }
+}

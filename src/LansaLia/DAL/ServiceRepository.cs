@@ -1,0 +1,200 @@
+using DrasaVex.ExtensionMethods;
+using DrasaVex.Models;
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+using System.Web;
+
+namespace DrasaVex.DAL
+{
+    public class ServiceRepository : IDisposable
+    {
+        ALVETRAContext context;
+
+        public ServiceRepository()
+        {
+            context = new ALVETRAContext();
+        }
+
+        public int Add_Update(Service model)
+        {
+            int result = 0;
+            try
+            {
+
+                Service service = context.Services.Find(new object[] { model.Serviceid });
+                if (service == null)
+                { 
+                    model.Seourl = model.Name.Trim().To_Seo_Url();
+                    model.Coverimagename = "noproject.jpg";
+
+                    var added = context.Services.Add(model);
+                    context.SaveChanges();
+                    result = model.Serviceid;
+                }
+                else
+                {
+                    service.Name = model.Name.Trim();
+                    service.Seourl = model.Name.Trim().To_Seo_Url();
+                    service.Servicecategoryid = model.Servicecategoryid;
+                    service.Ikonid = model.Ikonid;
+                    service.Ikonname = model.Ikonname.Trim();
+                    service.Header = model.Header.Trim();
+                    service.Longdesc = model.Longdesc.Trim();
+                    service.Order = model.Order;
+                    service.Shortdesc = model.Shortdesc.Trim();
+                    service.Title = model.Title;
+                    service.Keyword = model.Keyword;
+                    service.Desc = model.Desc;
+                    int updated = context.SaveChanges();
+                    result = model.Serviceid;
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message.ToString();
+                result = 2;
+            }
+            return result;
+        }
+
+        public bool Delete(int serviceid)
+        {
+            bool result = false;
+            try
+            {
+                Service service = context.Services.Find(new object[] { serviceid });
+                if (service != null)
+                {
+                    var serviceimages = from a in context.Serviceimages where a.Serviceid == serviceid select a;
+
+                    if (serviceimages != null)
+                    {
+                        var removed = context.Serviceimages.RemoveRange(serviceimages);
+                    }
+
+                    var deleted = context.Services.Remove(service);  
+                    int updated = context.SaveChanges();
+                    result = updated == 0 ? false : true;
+                }
+                else
+                {
+                    result = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+         
+        public Service Get_Service(int serviceid)
+        {
+            Service service = context.Services.Find(new object[] { serviceid }); 
+            return service;
+        }
+
+        public List<Service> Get_Services()
+        {
+            List<Service> services = context.Services.Include("Servicecategory").ToList(); 
+            return services;
+        }
+
+        public List<ServiceCategory> Get_All_ServiceCategories()
+        {
+            List<ServiceCategory> categories = context.Servicecategories.ToList();
+            return categories;
+        }
+
+        public List<Ikon> Get_Ikons()
+        {
+            return context.Ikons.ToList();
+        }
+
+        public bool Upload_ServiceImage(ServiceImage model)
+        {
+            bool result = false;
+            try
+            {
+                ServiceImage image = context.Serviceimages.Find(new object[] { model.Imageid});
+                if (image != null)
+                {
+                    image.Imagename = model.Imagename; 
+                    int updated = context.SaveChanges();
+                    result = (updated >0);
+                }
+                else
+                {
+                    var added = context.Serviceimages.Add(model);
+                    int updated = context.SaveChanges();
+                    result = (updated > 0);
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+
+        public string Upload_CoverImage(int serviceid, string coverimagename)
+        {
+            string result = "noproject.jpg";
+            try
+            {
+                Service service = context.Services.Find(new object[] { serviceid });
+                if (service != null)
+                {
+                    service.Coverimagename = coverimagename;
+                    int updated = context.SaveChanges();
+                    result = coverimagename;
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message.ToString();
+                result = "noproject.jpg";
+            }
+
+            return result;
+        }
+        public List<ServiceImage> Get_ServiceImages(int serviceid)
+        {
+            List<ServiceImage> images = context.Serviceimages.Where(a => a.Serviceid == serviceid).ToList();
+            return images;
+        }
+
+        public bool Del_ServiceImage(int imageid)
+        {
+            bool result = false;
+            try
+            {
+               ServiceImage image =context.Serviceimages.Where(a => a.Imageid == imageid).FirstOrDefault();
+                if(image != null)
+                {
+                    var dtl =   context.Serviceimages.Remove(image);
+                    int updated = context.SaveChanges();
+                    result = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+        #region IDisposable Support
+
+        public void Dispose()
+        {
+            context.Dispose();
+        }
+         
+        #endregion
+    }
+}

@@ -1,0 +1,109 @@
+using DrasaVex.Models;
+using DrasaVex.ExtensionMethods;
+using System;
+using System.Web;
+using System.Data.Entity;
+
+namespace DrasaVex.DAL
+{
+    public class SettingRepository : IDisposable
+    {
+        ALVETRAContext context;
+
+        public SettingRepository()
+        {
+            context = new ALVETRAContext();
+        }
+
+        public bool Add_Update(Setting model)
+        {
+            bool result = false;
+            try
+            {  
+                       Setting dtl = context.Settings.Find(new object[] { 1 });
+                       string dtimagname = dtl.Imagename;
+                       string dtvideolink = dtl.Videobannerlink;
+                       context.Entry(dtl).CurrentValues.SetValues(model);
+
+                       dtl.Imagename = dtimagname;
+                       dtl.Videobannerlink = dtvideolink;
+
+                       int updated = context.SaveChanges();
+                       result = updated == 0 ? false : true; 
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message.ToString();
+                result = false;
+            }
+            return result;
+        }
+
+        public Setting GetSetting()
+        {
+            Setting model = context.Settings.Find(new object[] { 1 });
+            return model;
+        }
+
+        public string Popupbanner_Upload(string imagename)
+        {
+           string imgname = string.Empty;
+            try
+            {
+                Setting dtl = context.Settings.Find(new object[] { 1 });
+                dtl.Imagename = imagename;
+                int updated = context.SaveChanges();
+                imgname = imagename;
+            }
+            catch (Exception ex)
+            {
+                imgname = string.Empty;
+                string msg = ex.Message.ToString();
+            }
+            return imgname;
+        }
+
+        public bool Bannervideo_Upload(string bannervideolink)
+        {
+            bool result = false;
+            try
+            {
+                Setting dtl = context.Settings.Find(new object[] { 1 });
+                dtl.Videobannerlink = bannervideolink;
+                int updated = context.SaveChanges();
+                result = updated == 0 ? false : true;
+            }
+            catch (Exception ex)
+            {
+                result = false;
+                string msg = ex.Message.ToString();
+            }
+            return result;
+        }
+
+        public bool Bannervideo_Delete()
+        { 
+            bool result = false;
+            try
+            {
+                Setting dtl = context.Settings.Find(new object[] { 1 });
+                dtl.Videobannerlink = string.Empty;
+                int updated = context.SaveChanges();
+                result = updated == 0 ? false : true;
+            }
+            catch (Exception ex)
+            {
+                result = false;
+                string msg = ex.Message.ToString();
+            }
+            return result;  
+        }
+       
+        #region IDisposable Support
+        public void Dispose()
+        {
+            context.Dispose();
+        }
+        #endregion
+    }
+}

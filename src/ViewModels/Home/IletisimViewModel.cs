@@ -1,0 +1,8 @@
+using System.Web;
+
+namespace DrasaVex.ViewModels.Home
+{
+    public class IletisimViewModel:BaseViewModel
+    {
+    }
+}

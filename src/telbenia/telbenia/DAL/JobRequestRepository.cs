@@ -1,0 +1,74 @@
+namespace DrasaVex.DAL
+{
+    using DrasaVex.Models;
+    using DrasaVex.ExtensionMethods;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Linq.Expressions;
+    using System.Web;
+
+    public class JobRequestRepository : IDisposable
+    {
+        private ALVETRAContext context;
+        public JobRequestRepository()
+        {
+            context = new ALVETRAContext();
+        }
+
+
+        public bool Add_Update(JobRequest model)
+        {
+            bool retval = false;
+            try
+            {
+                    var record = context.Jobrequests.Add(model);
+                    var save = context.SaveChanges();
+                    retval = true;
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = false;
+            }
+            return retval;
+        }
+
+
+        public bool Delete(int jobrequestid)
+        {
+            bool retval = false;
+            try
+            {
+                var item = context.Jobrequests.Find(jobrequestid);
+                if (item != null)
+                {
+                    var deleted = context.Jobrequests.Remove(item);
+                    var save = context.SaveChanges();
+                    retval = true;
+                }
+                else
+                {
+                    retval = false;
+                }
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = false;
+            }
+            return retval;
+        }
+
+        public List<JobRequest> Get_All()
+        {
+            var List = context.Jobrequests.OrderBy(a => a.Createdate).ToList();
+            return List;
+        }
+
+        public void Dispose()
+        {
+            context.Dispose();
+        }
+    }
+}

@@ -1,0 +1,186 @@
+namespace DrasaVex.DAL
+{
+    using DrasaVex.Models;
+    using DrasaVex.ExtensionMethods;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Linq.Expressions;
+    using System.Web;
+
+    public class ProductionRepository : IDisposable
+    {
+        private ALVETRAContext context;
+
+        public ProductionRepository()
+        {
+            context = new ALVETRAContext();
+        }
+
+
+        public int Add_Update(Production model)
+        {
+            int retval = 1;
+            try
+            {
+                var item = context.Productions.Find(model.Productionid);
+                if (item == null)
+                {
+                    model.Seourl = model.Name.Trim().To_Seo_Url();
+                    var newmodel = context.Productions.Add(model);
+                    var save = context.SaveChanges();
+                    retval = model.Productionid;
+                }
+                else
+                {
+                    item.Name = model.Name.Trim();
+                    item.Seourl = model.Name.Trim().To_Seo_Url();
+                    item.Productioncategoryid = model.Productioncategoryid;
+                    item.Ikonid = model.Ikonid;
+                    item.Ikonname = model.Ikonname.Trim();
+                    item.Header = model.Header.Trim();
+                    item.Longdesc = model.Longdesc.Trim();
+                    item.Order = model.Order;
+                    item.Shortdesc = model.Shortdesc.Trim();
+                    item.Title = model.Title;
+                    item.Keyword = model.Keyword;
+                    item.Desc = model.Desc;
+
+                    var save = context.SaveChanges();
+                    retval = model.Productionid;
+                }
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = 0;
+            }
+            return retval;
+        }
+
+
+        public bool Delete(int productionid)
+        {
+            bool retval = false;
+            try
+            {
+                var item = context.Productions.Find(productionid);
+                if (item != null)
+                {
+                    var imagelist = context.Productionimages.Where(k => k.Productionid == productionid);
+                    if (imagelist != null)
+                    {
+                        var rangeimg = context.Productionimages.RemoveRange(imagelist);
+                    }
+
+                    var deleted = context.Productions.Remove(item);
+                    var save = context.SaveChanges();
+                    retval = true;
+                }
+                else
+                {
+                    retval = false;
+                }
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = false;
+            }
+            return retval;
+        }
+
+        
+
+        public Production Get_Production(int productionid)
+        {
+            var record = context.Productions.Find(productionid);
+            return record;
+        }
+
+
+        public List<Production> Get_Productions()
+        {
+            var List = context.Productions.Include("Ikon").ToList();
+            return List;
+        }
+
+
+        public List<ProductionCategory> Get_All_ProductionCategories()
+        {
+            var List = context.Productioncategories.ToList();
+            return List;
+        }
+
+        public List<Ikon> Get_Ikons()
+        {           
+            return context.Ikons.ToList();
+        }
+
+
+
+        public bool Upload_ProductionImage(ProductionImage model)
+        {
+            bool retval = false;
+            try
+            {
+                var item = context.Productionimages.Find(model.Imageid);
+                if (item != null)
+                {
+                    item.Imagename=model.Imagename;
+                    var save = context.SaveChanges();
+                    retval = true;
+                }
+                else
+                {
+                    var record = context.Productionimages.Add(model);
+                    var save = context.SaveChanges();
+                    retval = true;
+                }
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = false;
+            }
+            return retval;
+        }
+
+
+        public List<ProductionImage> Get_ProductionImages(int productionid)
+        {
+            var List = context.Productionimages.Where( a => a.Productionid == productionid).ToList();
+            return List;
+        }
+
+
+        public bool Del_ProductionImage(int imageid)
+        {
+            bool retval = false;
+            try
+            {
+                ProductionImage model=context.Productionimages.Where( a => a.Imageid == imageid).FirstOrDefault();
+                if (model != null)
+                {
+                    var record = context.Productionimages.Remove(model);
+                    var save = context.SaveChanges();
+                    retval = true;
+                }
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = false;
+            }
+            return retval;
+        }
+
+
+        public void Dispose()
+        {
+            context.Dispose();
+        }
+
+       
+    }
+}
