@@ -43,13 +43,13 @@ namespace DrasaVex.Controllers
                 {
                     sonucModel.result = true;
                     sonucModel.header = "Kullanici İşlemleri";
-                    sonucModel.content = Messages.Generic.Saved;
+                    sonucModel.content = Resources.Messages.Generic.Saved;
                 }
                 else
                 {
                     sonucModel.result = false;
                     sonucModel.header = "Kullanici İşlemleri";
-                    sonucModel.content = Messages.Generic.Error;
+                    sonucModel.content = Resources.Messages.Generic.Error;
                 }
                 var jsonResult = new JsonResult()
                 {
@@ -75,14 +75,14 @@ namespace DrasaVex.Controllers
                 {
                     sonucModel.result = true;
                     sonucModel.header = "Kullanici İşlemleri";
-                    sonucModel.content = Messages.Generic.Deleted;
+                    sonucModel.content = Resources.Messages.Generic.Deleted;
 
                 }
                 else
                 {
                     sonucModel.result = false;
                     sonucModel.header = "Kullanici İşlemleri";
-                    sonucModel.content = Messages.Generic.Error;
+                    sonucModel.content = Resources.Messages.Generic.Error;
 
                 }
                 var jsonResult = new JsonResult()
@@ -163,14 +163,14 @@ namespace DrasaVex.Controllers
                 //KAYDEDİLDİ.
                 sonucModel.result = true;
                 sonucModel.header = "Hizmet İşlemleri";
-                sonucModel.content = Messages.Generic.Saved;
+                sonucModel.content = Resources.Messages.Generic.Saved;
             }
             else
             {
                 //Hata oluştu.
                 sonucModel.result = false;
                 sonucModel.header = "Hizmet İşlemleri";
-                sonucModel.content = Messages.Generic.Error;
+                sonucModel.content = Resources.Messages.Generic.Error;
             }
             var jsonresult = new JsonResult()
             {
@@ -195,14 +195,14 @@ namespace DrasaVex.Controllers
             {
                 sonucModel.result = true;
                 sonucModel.header = "Hizmet İşlemleri";
-                sonucModel.content = Messages.Generic.Deleted;
+                sonucModel.content = Resources.Messages.Generic.Deleted;
             }
             else
             {
                 //Hata oluştu.
                 sonucModel.result = false;
                 sonucModel.header = "Hizmet İşlemleri";
-                sonucModel.content = Messages.Generic.Error;
+                sonucModel.content = Resources.Messages.Generic.Error;
             }
             var jsonresult = new JsonResult()
             {
@@ -248,7 +248,7 @@ namespace DrasaVex.Controllers
                              if (!db.DeleteDefaultImages(model.Productionid, model.IscapImageType)){
                                 sonucModel.result = false;
                                 sonucModel.header = "Hizmet İşlemleri";
-                                sonucModel.content = Messages.Generic.Error;
+                                sonucModel.content = Resources.Messages.Generic.Error;
                                 return new JsonResult
                                 {
                                     Data = sonucModel,
@@ -273,13 +273,13 @@ namespace DrasaVex.Controllers
                             var filesaved = image.Save(path,null,true);
                             sonucModel.result = true;
                             sonucModel.header = "Hizmet İşlemleri";
-                            sonucModel.content = Messages.Generic.Saved;
+                            sonucModel.content = Resources.Messages.Generic.Saved;
                         }
                         else
                         {
                             sonucModel.result = false;
                             sonucModel.header = "Hizmet İşlemleri";
-                            sonucModel.content = Messages.ProductionImage.Saved_Database_Error;
+                            sonucModel.content = Resources.Messages.ProductionImage.Saved_Database_Error;
                         }
 
 
@@ -289,14 +289,14 @@ namespace DrasaVex.Controllers
                 {
                     sonucModel.result = false;
                     sonucModel.header = "Hizmet İşlemleri";
-                    sonucModel.content = Messages.Generic.Security;
+                    sonucModel.content = Resources.Messages.Generic.Security;
                 }
             }
             else
             {
                 sonucModel.result = false;
                 sonucModel.header = "Hizmet İşlemleri";
-                sonucModel.content = Messages.ProductionImage.Notfile_Selected;
+                sonucModel.content = Resources.Messages.ProductionImage.Notfile_Selected;
             }
 
 
@@ -348,13 +348,13 @@ namespace DrasaVex.Controllers
                 {
                     sonucModel.result = true;
                     sonucModel.header = "Hizmet İşlemleri";
-                    sonucModel.content = Messages.Generic.Deleted;
+                    sonucModel.content = Resources.Messages.Generic.Deleted;
                 }
                 else
                 {
                     sonucModel.result = false;
                     sonucModel.header = "Hizmet İşlemleri";
-                    sonucModel.content = Messages.Generic.Error;
+                    sonucModel.content = Resources.Messages.Generic.Error;
                 }
 
                 var jsonResult = new JsonResult()
@@ -400,13 +400,13 @@ namespace DrasaVex.Controllers
                 {
                     sonucModel.result = true;
                     sonucModel.header = "Proje Ana Kategorileri İşlemleri";
-                    sonucModel.content = Messages.Generic.Saved;
+                    sonucModel.content = Resources.Messages.Generic.Saved;
                 }
                 else
                 {
                     sonucModel.result = false;
                     sonucModel.header = "Proje Ana Kategorileri İşlemleri";
-                    sonucModel.content = Messages.Generic.Error;
+                    sonucModel.content = Resources.Messages.Generic.Error;
                 }
                 var jsonResult = new JsonResult()
                 {

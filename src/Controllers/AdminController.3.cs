@@ -10,8 +10,7 @@ using DrasaVex.Filters;
 
 namespace DrasaVex.Controllers
 {
-    [AlvetraFiltre]
-    public class AdminController : Controller
+    public partial class AdminController : Controller
     {
         #region Projectcategory
         [HttpPost]
@@ -43,7 +42,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.ActiveTab = RouteData.Values["id"];
             ProjectsViewModel model = new ProjectsViewModel();
-            model.User = Cast.User(Session["AdminUser"]);
+            model.User = Cast.User(Session["User"]);
             using(ProjectRepository repo=new ProjectRepository())
             {
                 model.Projects = repo.Get_Projects();
@@ -56,7 +55,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.ActiveTab = RouteData.Values["id"];
             ProjectViewModel model = new ProjectViewModel();
-            model.User = Cast.User(Session["AdminUser"]);
+            model.User = Cast.User(Session["User"]);
             using(ProjectRepository repo=new ProjectRepository())
             {
                 model.Projectcategories = repo.Get_All_ProjectCategories();

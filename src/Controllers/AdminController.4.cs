@@ -7,8 +7,6 @@ using System.Web.Helpers;
 using DrasaVex.Filters;
 using DrasaVex.Models;
 using DrasaVex.ViewModels.Admin;
-using DrasaVex.Service;
-using DrasaVex.Service.GeneralService.Interface;
 
 namespace DrasaVex.Controllers
 {
@@ -21,7 +19,7 @@ namespace DrasaVex.Controllers
             ViewBag.page = RouteData.Values["action"];
 
             var model = new BannerViewModel();
-            model.User = Session["loginuser"].WmaDeserializeObject<UserInformation>();
+            model.User = Session["User"] as User;
 
             using (var bannerrep = new BannerRepository())
             {
@@ -247,7 +245,7 @@ namespace DrasaVex.Controllers
             ViewBag.page = RouteData.Values["action"];
 
             var model = new PartnerViewModel();
-            model.User = Session["loginuser"].WmaDeserializeObject<UserInformation>();
+            model.User = Session["User"] as User;
 
             using (var partnerrep = new PartnerRepository())
             {
@@ -358,7 +356,7 @@ namespace DrasaVex.Controllers
             ViewBag.page = RouteData.Values["action"];
 
             var model = new ReviewViewModel();
-            model.User = Session["loginuser"].WmaDeserializeObject<UserInformation>();
+            model.User = Session["User"] as User;
 
             using (var reviewrepo = new ReviewRepository())
             {

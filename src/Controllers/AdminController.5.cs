@@ -1,7 +1,6 @@
 using DrasaVex.DAL;
 using DrasaVex.Models;
 using DrasaVex.ViewModels.Admin;
-using PagedList;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -13,8 +13,7 @@ using System.Web.Helpers;
 
 namespace DrasaVex.Controllers
 {
-    [AlvetraFiltre]
-    public class AdminController : Controller
+    public partial class AdminController : Controller
     {
 
         [AdminFiltre]
@@ -25,7 +24,7 @@ namespace DrasaVex.Controllers
 
             ServiceCategoryRepository servicecategories = new ServiceCategoryRepository();
 
-            modal.User = (Users)Session["UserLoginInfo"];
+            modal.User = (DrasaVex.Models.User)Session["User"];
             modal.Servicecategories = servicecategories.Get_All();
             return View(modal);
         }
@@ -89,7 +88,7 @@ namespace DrasaVex.Controllers
 
             using (ServiceRepository services = new ServiceRepository())
             {
-                modal.User = (Users)Session["UserLoginInfo"];
+                modal.User = (DrasaVex.Models.User)Session["User"];
                 modal.Servicecategories = services.Get_All_ServiceCategories();
                 modal.Services = services.Get_Services();
             }
@@ -103,7 +102,7 @@ namespace DrasaVex.Controllers
             try
             {
                 ViewBag.PageName = RouteData.Values["action"];
-                var sessionuser = (Users)Session["UserLoginInfo"];
+                var sessionuser = (DrasaVex.Models.User)Session["User"];
 
                 using (ServiceRepository services = new ServiceRepository())
                 {

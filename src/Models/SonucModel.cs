@@ -6,7 +6,7 @@ namespace DrasaVex.Models
     {
         public SonucModel()
         {
-            redirecturl = global::Catalog.StringPool.ReadString(5273);
+            redirecturl = string.Empty;
         }
 
         bool _result;

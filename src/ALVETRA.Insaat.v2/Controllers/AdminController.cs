@@ -12,7 +12,7 @@ using System.Web.Mvc;
 namespace DrasaVex.Controllers
 {
     [AlvetraFiltre]
-    public class AdminController : Controller
+    public partial class AdminController : Controller
     {
         protected override JsonResult Json(object data, string contentType, System.Text.Encoding contentEncoding, JsonRequestBehavior behavior)
         {
@@ -47,6 +47,13 @@ namespace DrasaVex.Controllers
             else
                 return RedirectToAction("Login", "Admin");
 
+        }
+        [AdminFiltre]
+        public ActionResult Index()
+        {
+            BaseViewModel model = new BaseViewModel();
+            model.User = Session["User"] as User;
+            return View(model);
         }
         public ActionResult Logout()
         {

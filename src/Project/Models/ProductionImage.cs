@@ -13,5 +13,7 @@ namespace DrasaVex.Models
         [ForeignKey("Productionid")]
         public virtual Production Production { get; set; }
         public string Imagename { get; set; }
+        public bool IscapImage { get; set; }
+        public short IscapImageType { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 using System.Web.Mvc;
-using Helper;
+using DrasaVex.Helper;
 using DrasaVex.Filters;
 using DrasaVex.ViewModels.Admin;
 using DrasaVex.DAL;

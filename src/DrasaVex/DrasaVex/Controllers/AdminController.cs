@@ -2,7 +2,6 @@ using DrasaVex.DAL;
 using DrasaVex.Filters;
 using DrasaVex.Helper;
 using DrasaVex.Models;
-using DrasaVex.Models.ManagerModels;
 using DrasaVex.Resources;
 using DrasaVex.ViewModels.Admin;
 using System;

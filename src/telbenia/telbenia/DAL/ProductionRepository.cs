@@ -147,6 +147,29 @@ namespace DrasaVex.DAL
         }
 
 
+        public bool DeleteDefaultImages(int productionid, int type)
+        {
+            bool retval = false;
+            try
+            {
+                var covers = context.Productionimages.Where(a => a.Productionid == productionid && a.IscapImage == true && a.IscapImageType == type).ToList();
+                foreach (var cover in covers)
+                {
+                    cover.IscapImage = false;
+                    cover.IscapImageType = -1;
+                }
+                var save = context.SaveChanges();
+                retval = true;
+            }
+            catch (Exception exc)
+            {
+                String Err = exc.Message.ToString();
+                retval = false;
+            }
+            return retval;
+        }
+
+
         public List<ProductionImage> Get_ProductionImages(int productionid)
         {
             var List = context.Productionimages.Where( a => a.Productionid == productionid).ToList();

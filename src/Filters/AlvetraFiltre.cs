@@ -1,0 +1,8 @@
+using System.Web.Mvc;
+
+namespace DrasaVex.Filters
+{
+    public class AlvetraFiltre : ActionFilterAttribute
+    {
+    }
+}

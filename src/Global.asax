@@ -1,0 +1,1 @@
+<%@ Application Inherits="DrasaVex.MvcApplication" Language="C#" %>

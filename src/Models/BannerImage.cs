@@ -1,0 +1,14 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DrasaVex.Models
+{
+    public class BannerImage
+    {
+        [Key]
+        [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
+        public int Imageid { get; set; }
+        public string Imagename { get; set; }
+        public int Order { get; set; }
+    }
+}
