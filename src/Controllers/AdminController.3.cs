@@ -194,7 +194,7 @@ namespace DrasaVex.Controllers
                     dosyaadi = dosyaadi + extension;
                     ProjectRepository repo = new ProjectRepository();
                     dosyaadi= repo.Upload_CoverImage(model.Projectid, dosyaadi);
-                    if (dosyaadi!="default.png")
+                    if (dosyaadi!="")
                     {
                         string path = Path.Combine(Server.MapPath("~/Resources/ProjectContent/Images/"), dosyaadi);
                         var image = new System.Web.Helpers.WebImage(model.File.InputStream);

@@ -273,7 +273,7 @@ namespace DrasaVex.Controllers
 
                    
 
-                    if (stringname!="default-image.png")
+                    if (stringname!="noproject.jpg")
                     {
                         string path = Path.Combine(Server.MapPath("~/Images/cropppedimages/"), stringname);
                         WebImage img = new WebImage(model.File.InputStream);

@@ -88,11 +88,11 @@ Lütfen hataların neden kaynaklı olduğunu kontrol ediniz.";
                 mailMessage.To.Add(mail.EMail.Trim());
                 mailMessage.From = new MailAddress(mail.EMail.Trim());
                 mailMessage.Subject = "Bize Ulaşın / İletişim Formu";
-                mailMessage.Body = @"Name : 
-Email : 
-Tel : 
-Subject : 
-Message : 
+                mailMessage.Body = @"Name : " + model.Name + @"
+Email : " + model.Email + @"
+Tel : " + model.Tel + @"
+Subject : " + model.Subject + @"
+Message : " + model.Content + @"
    ";
                 mailMessage.IsBodyHtml = true;
                 SmtpClient smtp = new SmtpClient();
@@ -157,9 +157,9 @@ Message :
                 int categoryId = fer.Get_Projectcategoryid_WithName(id);
                 model.Projects = fer.Get_Projects_With_Categoryid(categoryId);
             }
-            model.Title = model.Settings.Servicestitle;
-            model.Keyword = model.Settings.Serviceskeyword;
-            model.Desc = model.Settings.Servicesdesc;
+            model.Title = model.Settings.Projectstitle;
+            model.Keyword = model.Settings.Projectskeyword;
+            model.Desc = model.Settings.Projectsdesc;
 
             if (model.Projects !=null)
             {
@@ -292,9 +292,9 @@ Message :
             {
                 model.Certificates = fer.Get_Certificates();
             }
-            model.Title = model.Settings.Substructuretitle;
-            model.Keyword = model.Settings.Substructurekeyword;
-            model.Desc = model.Settings.Substructuredesc;
+            model.Title = model.Settings.Certificatestitle;
+            model.Keyword = model.Settings.Certificateskeyword;
+            model.Desc = model.Settings.Certificatesdesc;
             model.Breadcrumbtext = "Sertifikalarimiz";
             return View("Sertifikalarimiz", model);
         }
@@ -307,10 +307,10 @@ Message :
             {
                 model.Workpositions = fer.Get_Workpositions();
             }
-            model.Title = model.Settings.Substructuretitle;
-            model.Keyword = model.Settings.Substructurekeyword;
-            model.Desc = model.Settings.Substructuredesc;
-            model.Breadcrumbtext = "Sertifikalarimiz";
+            model.Title = model.Settings.Humanrestitle;
+            model.Keyword = model.Settings.Humanreskeyword;
+            model.Desc = model.Settings.Humanresdesc;
+            model.Breadcrumbtext = "İnsan Kaynakları";
             return View(model);
         }
 

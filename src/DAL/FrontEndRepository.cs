@@ -237,7 +237,7 @@ namespace DrasaVex.DAL
             List<Service> result;
             try
             {
-                result = db.Services.Include("Servicecategory").Include("Whychoose").Include("Applicationarea").OrderBy(x => x.Order).ToList();
+                result = db.Services.Include("Servicecategory").OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {
@@ -252,7 +252,7 @@ namespace DrasaVex.DAL
             List<Production> result;
             try
             {
-                result = db.Productions.Include("Productioncategory").Include("Whychoose").Include("Applicationarea").OrderBy(x => x.Order).ToList();
+                result = db.Productions.Include("Productioncategory").OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {
@@ -267,7 +267,7 @@ namespace DrasaVex.DAL
             List<Project> result;
             try
             {
-                result = db.Projects.Include("Projectcategory").Include("Whychoose").Include("Applicationarea").OrderBy(x => x.Order).ToList();
+                result = db.Projects.Include("Projectcategory").OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {
@@ -283,7 +283,7 @@ namespace DrasaVex.DAL
             List<Service> result;
             try
             {
-                result = db.Services.Include("Whychoose").Include("Applicationarea").Where(x => x.Servicecategoryid == servicecategoryid).OrderBy(x => x.Order).ToList();
+                result = db.Services.Where(x => x.Servicecategoryid == servicecategoryid).OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {
@@ -299,7 +299,7 @@ namespace DrasaVex.DAL
             List<Production> result;
             try
             {
-                result = db.Productions.Include("Whychoose").Include("Applicationarea").Where(x => x.Productioncategoryid == productioncategoryid).OrderBy(x => x.Order).ToList();
+                result = db.Productions.Where(x => x.Productioncategoryid == productioncategoryid).OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {
@@ -373,7 +373,7 @@ namespace DrasaVex.DAL
             Project result;
             try
             {
-                result = db.Projects.Include("Substructure").Include("Garage").Where(x => x.Seourl == seourl).FirstOrDefault();
+                result = db.Projects.Include("Images").Include("Projectdetails").Where(x => x.Seourl == seourl).FirstOrDefault();
             }
             catch (Exception ex)
             {
@@ -417,7 +417,7 @@ namespace DrasaVex.DAL
             List<Project> result;
             try
             {
-                result = db.Projects.Include("Substructure").Where(x => x.Projectcategoryid == projectcategoryid).OrderBy(x => x.Order).ToList();
+                result = db.Projects.Where(x => x.Projectcategoryid == projectcategoryid).OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {

@@ -101,7 +101,7 @@ namespace DrasaVex.DAL
         }
         public List<Project> Get_Projects()
         {
-            var projs = db.Projects.Include("Servicecategory").ToList();
+            var projs = db.Projects.Include("Projectcategory").ToList();
             return projs;
         }
         public List<Service> Get_AllServices()

@@ -29,6 +29,7 @@ document.addEventListener('submit', function (e) {
     e.preventDefault();
     ajax('POST', f.action, new FormData(f), function (r) {
         show(r);
-        if (r.result && !f.hasAttribute('data-stay')) setTimeout(function () { location.reload(); }, 800);
+        if (r.result && f.hasAttribute('data-goto') && r.data > 0) location = f.getAttribute('data-goto') + r.data;
+        else if (r.result && !f.hasAttribute('data-stay')) setTimeout(function () { location.reload(); }, 800);
     });
 });

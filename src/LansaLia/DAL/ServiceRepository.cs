@@ -54,7 +54,7 @@ namespace DrasaVex.DAL
             catch (Exception ex)
             {
                 string msg = ex.Message.ToString();
-                result = 2;
+                result = 0;
             }
             return result;
         }

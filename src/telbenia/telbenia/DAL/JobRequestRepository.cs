@@ -62,7 +62,7 @@ namespace DrasaVex.DAL
 
         public List<JobRequest> Get_All()
         {
-            var List = context.Jobrequests.OrderBy(a => a.Createdate).ToList();
+            var List = context.Jobrequests.Include("Workposition").OrderBy(a => a.Createdate).ToList();
             return List;
         }
 
