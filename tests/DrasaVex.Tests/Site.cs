@@ -214,3 +214,80 @@ namespace DrasaVex.Tests
         }
     }
 }
+
+namespace DrasaVex.Tests
+{
+    using System.Linq;
+    using System.Text.RegularExpressions;
+
+    /// <summary>Reads ids and file names back from the admin pages, as an editor sees them.</summary>
+    public static class Read
+    {
+        /// <summary>The value of the hidden id field of the form whose fields hold the given text.</summary>
+        public static int Id(string page, string idField, string text)
+        {
+            var marker = "name=\"" + idField + "\" value=\"";
+            foreach (var part in page.Split(new[] { marker }, StringSplitOptions.None).Skip(1))
+                if (part.Contains(text))
+                    return int.Parse(part.Substring(0, part.IndexOf('"')));
+            throw new Exception(text + " is not on the page");
+        }
+
+        public static List<string> Images(string page, string folder)
+        {
+            return Regex.Matches(page, "src=\"" + Regex.Escape(folder) + "([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+        }
+
+        public static string Seo(string asciiName)
+        {
+            return asciiName.ToLowerInvariant().Replace(' ', '-');
+        }
+    }
+
+    /// <summary>Catalog records made through the admin actions, the way the admin pages post them.</summary>
+    public static class Catalog
+    {
+        public static int Category(Browser b, string kind, string page, string name)
+        {
+            var r = b.Ajax("Admin/" + kind + "_addupdate", kind + "id", 0, "Name", name, "Order", 1, "Showinmainpage", "false");
+            Assert.True((bool)r["result"]);
+            return Read.Id(b.Page("Admin/" + page), kind + "id", "<td>" + Read.Seo(name) + "</td>");
+        }
+
+        public static int Service(Browser b, int categoryid, string name)
+        {
+            var r = b.Ajax("Admin/Service_addupdate", "Serviceid", 0, "Servicecategoryid", categoryid, "Ikonid", 1, "Ikonname", "fa fa-bank",
+                "Name", name, "Header", name + " başlık", "Shortdesc", "kısa", "Longdesc", name + " uzun", "Order", 1, "Title", name, "Keyword", "k", "Desc", "d");
+            Assert.True((bool)r["result"]);
+            return (int)r["data"];
+        }
+
+        public static int Production(Browser b, int categoryid, string name)
+        {
+            var r = b.Ajax("Admin/Production_addupdate", "Productionid", 0, "Productioncategoryid", categoryid, "Ikonid", 1, "Ikonname", "fa fa-bank",
+                "Name", name, "Header", name + " başlık", "Shortdesc", "kısa", "Longdesc", name + " uzun", "Order", 1, "Title", name, "Keyword", "k", "Desc", "d");
+            Assert.True((bool)r["result"]);
+            return (int)r["data"];
+        }
+
+        public static int Project(Browser b, int categoryid, int serviceid, string name)
+        {
+            var r = b.Ajax("Admin/Project_addupdate", "Projectid", 0, "Projectcategoryid", categoryid, "Serviceid", serviceid,
+                "Name", name, "Header", name + " başlık", "Shortdesc", "kısa", "Longdesc", name + " uzun", "Order", 1, "Title", name, "Keyword", "k", "Desc", "d", "Completed", "false");
+            Assert.True((bool)r["result"]);
+            return (int)r["data"];
+        }
+
+        /// <summary>Posts the Settings form with every field, changed where given.</summary>
+        public static Dictionary<string, object> Settings(Browser b, params object[] changes)
+        {
+            var fields = new Dictionary<string, object>
+            {
+                { "Settingid", 1 }, { "Color", "transparent" }, { "Showtextonbanner", "false" }, { "Popupdelay", 0 }, { "Popupactive", "false" },
+                { "Videoactive", "false" }, { "Text", "" }, { "Subtext", "" }, { "Homepagetitle", "Anasayfa" }
+            };
+            for (int i = 0; i < changes.Length; i += 2) fields[(string)changes[i]] = changes[i + 1];
+            return b.Ajax("Admin/Settings_add_update", fields.SelectMany(f => new[] { f.Key, f.Value }).ToArray());
+        }
+    }
+}
