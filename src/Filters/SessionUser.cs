@@ -22,7 +22,7 @@ namespace DrasaVex.Filters
     {
         public static Models.User User
         {
-            get { return HttpContext.Current.Session[AlvetraVariables.ActiveUser] as Models.User; }
+            get { return Cast.User(HttpContext.Current.Session[AlvetraVariables.ActiveUser]); }
         }
     }
 }

@@ -25,7 +25,7 @@ namespace DrasaVex.Helper
     {
         public static Models.User KullaniciGetir(object sessionvalue)
         {
-            return sessionvalue as Models.User;
+            return Filters.Cast.User(sessionvalue);
         }
     }
 }

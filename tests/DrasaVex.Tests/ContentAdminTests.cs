@@ -11,60 +11,55 @@ namespace DrasaVex.Tests
     {
         private readonly Browser admin = Browser.Admin();
 
-        private static bool Ok(System.Collections.Generic.Dictionary<string, object> answer)
-        {
-            return (bool)answer["result"];
-        }
-
         [Fact]
         public void Users_are_added_changed_and_deleted_and_a_new_user_signs_in()
         {
             var username = Make.Name("kullanici").Replace(" ", "");
-            Assert.True(Ok(admin.Ajax("Admin/User_add_update", "Userid", 0, "Name", "Ayse", "Surname", "Kaya", "Username", username, "Password", "gizli", "Active", "true")));
+            Assert.True(Read.Ok(admin.Ajax("Admin/User_add_update", "Userid", 0, "Name", "Ayse", "Surname", "Kaya", "Username", username, "Password", "gizli", "Active", "true")));
             var id = Read.Id(admin.Page("Admin/Users"), "Userid", "value=\"" + username + "\"");
-            Assert.True(Ok(admin.Ajax("Admin/User_add_update", "Userid", id, "Name", "Ayse", "Surname", "Yilmaz", "Username", username, "Password", "yeni", "Active", "true")));
+            Assert.True(Read.Ok(admin.Ajax("Admin/User_add_update", "Userid", id, "Name", "Ayse", "Surname", "Yilmaz", "Username", username, "Password", "yeni", "Active", "true")));
             Assert.Contains("value=\"Yilmaz\"", admin.Page("Admin/Users"));
 
             var r = new Browser().PostForm("Admin/Login_Check", "username", username, "password", "yeni");
             Assert.EndsWith("/Admin", r.Headers.Location.OriginalString);
 
-            Assert.True(Ok(admin.Ajax("Admin/User_delete", "Userid", id)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/User_delete", "Userid", id)));
             Assert.DoesNotContain(username, admin.Page("Admin/Users"));
-            Assert.False(Ok(admin.Ajax("Admin/User_delete", "Userid", id)));
+            Assert.False(Read.Ok(admin.Ajax("Admin/User_delete", "Userid", id)));
         }
 
         [Fact]
         public void Mail_settings_change_the_one_mail_row()
         {
-            Assert.True(Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 1, "EMail", "posta@alvetra.test", "Password", "p", "Smtpaddress", "smtp.alvetra.test",
+            Assert.True(Read.Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 1, "EMail", "posta@alvetra.test", "Password", "p", "Smtpaddress", "smtp.alvetra.test",
                 "Smtpport", 2525, "Popaddress", "pop.alvetra.test", "Popport", 995, "Ssl", "true")));
             var page = admin.Page("Admin/Mails");
             Assert.Contains("value=\"smtp.alvetra.test\"", page);
             Assert.Contains("value=\"2525\"", page);
             Assert.Equal(1, page.Split(new[] { "name=\"Emailid\"" }, System.StringSplitOptions.None).Length - 1);
-            Assert.False(Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 2, "EMail", "x@alvetra.test", "Smtpport", 1, "Popport", 1, "Ssl", "false")));
+            Assert.False(Read.Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 2, "EMail", "x@alvetra.test", "Smtpport", 1, "Popport", 1, "Ssl", "false")));
         }
 
         [Fact]
         public void About_us_images_and_staff_are_uploaded_listed_and_deleted()
         {
-            Assert.True(Ok(admin.Ajax("Admin/Aboutus_ImageUpload", "Imageid", 0, "File", new Upload("a.png", Make.Png()))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Aboutus_ImageUpload", "Imageid", 0, "File", new Upload("a.png", Make.Png()))));
             var image = admin.List("Admin/Get_aboutusimages").Last();
             Assert.True(File.Exists(Path.Combine(Site.WebRoot, "Content/Upload/aboutus", (string)image["Imagename"])));
             Assert.Contains((string)image["Imagename"], new Browser().Page("Home/Hakkimizda"));
-            Assert.True(Ok(admin.Ajax("Admin/Aboutusimage_delete", "imageid", image["Imageid"])));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Aboutusimage_delete", "imageid", image["Imageid"])));
             Assert.DoesNotContain(admin.List("Admin/Get_aboutusimages"), i => (int)i["Imageid"] == (int)image["Imageid"]);
-            Assert.False(Ok(admin.Ajax("Admin/Aboutus_ImageUpload", "Imageid", 0)));
+            Assert.False(Read.Ok(admin.Ajax("Admin/Aboutus_ImageUpload", "Imageid", 0)));
 
             var name = Make.Name("Personel");
-            Assert.True(Ok(admin.Ajax("Admin/Personel_addupdate", "Personelid", 0, "Name", name, "Work", "Muhendis", "Order", 1)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Personel_addupdate", "Personelid", 0, "Name", name, "Work", "Muhendis", "Order", 1)));
             var id = (int)admin.List("Admin/Get_Personels").Single(p => (string)p["Name"] == name)["Personelid"];
-            Assert.True(Ok(admin.Ajax("Admin/Personel_Imageupload", "Personelid", id, "File", new Upload("p.png", Make.Png()))));
-            Assert.True(Ok(admin.Ajax("Admin/Personel_addupdate", "Personelid", id, "Name", name, "Work", "Mimar", "Order", 1)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Personel_Imageupload", "Personelid", id, "File", new Upload("p.png", Make.Png()))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Personel_addupdate", "Personelid", id, "Name", name, "Work", "Mimar", "Order", 1)));
             var person = admin.List("Admin/Get_Personels").Single(p => (int)p["Personelid"] == id);
             Assert.Equal("Mimar", person["Work"]);
             Assert.True(File.Exists(Path.Combine(Site.WebRoot, "Content/Upload/personel", (string)person["Imagename"])));
-            Assert.True(Ok(admin.Ajax("Admin/Personel_Delete", "personelid", id)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Personel_Delete", "personelid", id)));
             Assert.DoesNotContain(name, new Browser().Page("Home/Hakkimizda"));
         }
 
@@ -72,7 +67,7 @@ namespace DrasaVex.Tests
         public void Contact_information_shows_on_the_contact_page()
         {
             var company = Make.Name("Firma");
-            Assert.True(Ok(admin.Ajax("Admin/Contact_add_update", "Contactid", 1, "Companyname", company, "Address", "Cadde 1", "Tel", "0212",
+            Assert.True(Read.Ok(admin.Ajax("Admin/Contact_add_update", "Contactid", 1, "Companyname", company, "Address", "Cadde 1", "Tel", "0212",
                 "Email", "iletisim@alvetra.test", "Workhours", "09-18", "Title", "Iletisim Basligi", "Keyword", "k", "Desc", "d")));
             var page = new Browser().Page("Home/Iletisim");
             Assert.Contains(company, page);
@@ -84,19 +79,19 @@ namespace DrasaVex.Tests
         public void Settings_keep_the_popup_image_and_video_that_uploads_set()
         {
             var popup = admin.Ajax("Admin/Popupbanner_Upload", "File", new Upload("popup.png", Make.Png()));
-            Assert.True(Ok(popup));
+            Assert.True(Read.Ok(popup));
             Assert.True(File.Exists(Path.Combine(Site.WebRoot, "Content/Upload/personel", (string)popup["data"])));
-            Assert.True(Ok(admin.Ajax("Admin/Videoupload", "File", new Upload("film.mp4", Encoding.ASCII.GetBytes("video")))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Videoupload", "File", new Upload("film.mp4", Encoding.ASCII.GetBytes("video")))));
 
-            Assert.True(Ok(Catalog.Settings(admin, "Popupactive", "true", "Videoactive", "true")));
+            Assert.True(Read.Ok(Catalog.Settings(admin, "Popupactive", "true", "Videoactive", "true")));
             var home = new Browser().Page("");
             Assert.Contains("/Content/Upload/personel/" + popup["data"], home);
             Assert.Contains("class=\"video-banner\"", home);
             Assert.Contains("/Content/Upload/personel/" + popup["data"], admin.Page("Admin/Settings"));
 
-            Assert.True(Ok(admin.Ajax("Admin/Banner_Videodelete")));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Banner_Videodelete")));
             Assert.DoesNotContain("video-banner", new Browser().Page(""));
-            Assert.False(Ok(admin.Ajax("Admin/Popupbanner_Upload")));
+            Assert.False(Read.Ok(admin.Ajax("Admin/Popupbanner_Upload")));
             Catalog.Settings(admin);
         }
 
@@ -105,8 +100,8 @@ namespace DrasaVex.Tests
         {
             var name = Make.Name("Gonderen");
             new Browser().Ajax("Home/Addmessage", "Name", name, "Email", "g@alvetra.test", "Subject", "Konu", "Content", "Icerik");
-            var id = Read.Id(Row(admin.Page("Admin/Messages"), name), "messageid", "");
-            Assert.True(Ok(admin.Ajax("Admin/Message_delete", "messageid", id)));
+            var id = Read.Id(Read.Row(admin.Page("Admin/Messages"), name), "messageid", "");
+            Assert.True(Read.Ok(admin.Ajax("Admin/Message_delete", "messageid", id)));
             Assert.DoesNotContain(name, admin.Page("Admin/Messages"));
         }
 
@@ -114,57 +109,53 @@ namespace DrasaVex.Tests
         public void Banners_are_uploaded_ordered_and_deleted_and_only_images_are_taken()
         {
             var before = Read.Images(admin.Page("Admin/Banners"), "/uploadfile/bannerImage/");
-            Assert.True(Ok(admin.Ajax("Admin/Banner_Imageupload", "Imageid", 0, "Order", 5, "File", new Upload("b.png", Make.Png()))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Banner_Imageupload", "Imageid", 0, "Order", 5, "File", new Upload("b.png", Make.Png()))));
             var name = Read.Images(admin.Page("Admin/Banners"), "/uploadfile/bannerImage/").Except(before).Single();
             Assert.Contains("/uploadfile/bannerImage/" + name, new Browser().Page(""));
 
-            var id = Read.Id(Row(admin.Page("Admin/Banners"), name), "imageid", "");
-            Assert.True(Ok(admin.Ajax("Admin/Banner_changeorder", "imageid", id, "order", 7)));
-            Assert.Contains("value=\"7\"", Row(admin.Page("Admin/Banners"), name));
-            Assert.True(Ok(admin.Ajax("Admin/Banner_Delete", "imageid", id)));
+            var id = Read.Id(Read.Row(admin.Page("Admin/Banners"), name), "imageid", "");
+            Assert.True(Read.Ok(admin.Ajax("Admin/Banner_changeorder", "imageid", id, "order", 7)));
+            Assert.Contains("value=\"7\"", Read.Row(admin.Page("Admin/Banners"), name));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Banner_Delete", "imageid", id)));
             Assert.DoesNotContain(name, admin.Page("Admin/Banners"));
 
             var refused = admin.Ajax("Admin/Banner_Imageupload", "Imageid", 0, "Order", 1, "File", new Upload("b.txt", Encoding.ASCII.GetBytes("text")));
-            Assert.False(Ok(refused));
+            Assert.False(Read.Ok(refused));
             Assert.Equal("Yüklemek istediğiniz dosya geçersiz.", refused["content"]);
-            Assert.False(Ok(admin.Ajax("Admin/Videoupload", "File", new Upload("b.png", Make.Png()))));
+            Assert.False(Read.Ok(admin.Ajax("Admin/Videoupload", "File", new Upload("b.png", Make.Png()))));
         }
 
         [Fact]
         public void Partner_logo_is_resized_to_200_by_50_and_deleted()
         {
             var before = Read.Images(admin.Page("Admin/Partners"), "/uploadfile/bannerImage/");
-            Assert.True(Ok(admin.Ajax("Admin/Partner_ImageUpload", "Imageid", 0, "File", new Upload("logo.png", Make.Png(800, 200)))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Partner_ImageUpload", "Imageid", 0, "File", new Upload("logo.png", Make.Png(800, 200)))));
             var name = Read.Images(admin.Page("Admin/Partners"), "/uploadfile/bannerImage/").Except(before).Single();
             Assert.Equal(new System.Drawing.Size(200, 50), Make.ImageSize(Path.Combine(Site.WebRoot, "uploadfile/bannerImage", name)));
             Assert.Contains(name, new Browser().Page(""));
 
             var page = admin.Page("Admin/Partners");
-            Assert.True(Ok(admin.Ajax("Admin/Partner_Delete", "imageid", Read.Id(page.Substring(page.IndexOf(name)), "imageid", ""))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Partner_Delete", "imageid", Read.Id(page.Substring(page.IndexOf(name)), "imageid", ""))));
             Assert.DoesNotContain(name, admin.Page("Admin/Partners"));
-            Assert.False(Ok(admin.Ajax("Admin/Partner_ImageUpload", "Imageid", 0, "File", new Upload("logo.gif.txt", Make.Png()))));
+            Assert.False(Read.Ok(admin.Ajax("Admin/Partner_ImageUpload", "Imageid", 0, "File", new Upload("logo.gif.txt", Make.Png()))));
         }
 
-        private static string Row(string page, string text)
-        {
-            return page.Split(new[] { "<tr>" }, System.StringSplitOptions.None).Single(r => r.Contains(text));
-        }
 
         [Fact]
         public void Reviews_are_added_changed_given_an_image_and_deleted()
         {
             var name = Make.Name("Musteri");
-            Assert.True(Ok(admin.Ajax("Admin/Review_addupdate", "Reviewid", 0, "Name", name, "Company", "Firma", "Text", "Guzel is", "Order", 1)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Review_addupdate", "Reviewid", 0, "Name", name, "Company", "Firma", "Text", "Guzel is", "Order", 1)));
             var id = Read.Id(admin.Page("Admin/Reviews"), "Reviewid", "value=\"" + name + "\"");
-            Assert.True(Ok(admin.Ajax("Admin/Review_addupdate", "Reviewid", id, "Name", name, "Company", "Firma", "Text", "Cok guzel is", "Order", 1)));
-            Assert.True(Ok(admin.Ajax("Admin/Review_ImageUpload", "Reviewid", id, "File", new Upload("r.png", Make.Png()))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Review_addupdate", "Reviewid", id, "Name", name, "Company", "Firma", "Text", "Cok guzel is", "Order", 1)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Review_ImageUpload", "Reviewid", id, "File", new Upload("r.png", Make.Png()))));
             var home = new Browser().Page("");
             Assert.Contains("Cok guzel is", home);
-            var row = Row(admin.Page("Admin/Reviews"), name);
+            var row = Read.Row(admin.Page("Admin/Reviews"), name);
             Assert.True(File.Exists(Path.Combine(Site.WebRoot, "Content/Upload/review", Read.Images(row, "/Content/Upload/review/").Single())));
 
-            Assert.False(Ok(admin.Ajax("Admin/Review_ImageUpload", "Reviewid", id)));
-            Assert.True(Ok(admin.Ajax("Admin/Review_delete", "Reviewid", id)));
+            Assert.False(Read.Ok(admin.Ajax("Admin/Review_ImageUpload", "Reviewid", id)));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Review_delete", "Reviewid", id)));
             Assert.DoesNotContain(name, admin.Page("Admin/Reviews"));
         }
     }

@@ -135,11 +135,11 @@ namespace DrasaVex.Tests
             Assert.True((bool)r["result"]);
             Assert.True((bool)visitor.Ajax("Home/Jobrequest", "Workpositionid", positionid, "Name", withoutCv, "Tel", "555", "Email", "a@b.test", "Address", "adres")["result"]);
 
-            var rows = admin.Page("Admin/Jobrequests").Split(new[] { "<tr>" }, System.StringSplitOptions.None);
-            var cv = System.Text.RegularExpressions.Regex.Match(rows.Single(x => x.Contains(withCv)), "/UploadedFiles/([^\"]+)").Groups[1].Value;
+            var applications = admin.Page("Admin/Jobrequests");
+            var cv = System.Text.RegularExpressions.Regex.Match(Read.Row(applications, withCv), "/UploadedFiles/([^\"]+)").Groups[1].Value;
             Assert.Equal("%PDF-1.4 cv", File.ReadAllText(Path.Combine(Site.WebRoot, "UploadedFiles", cv)));
-            Assert.Contains(position, rows.Single(x => x.Contains(withCv)));
-            Assert.DoesNotContain("/UploadedFiles/", rows.Single(x => x.Contains(withoutCv)));
+            Assert.Contains(position, Read.Row(applications, withCv));
+            Assert.DoesNotContain("/UploadedFiles/", Read.Row(applications, withoutCv));
         }
 
         [Fact]

@@ -238,6 +238,17 @@ namespace DrasaVex.Tests
             return Regex.Matches(page, "src=\"" + Regex.Escape(folder) + "([^\"]+)\"").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
         }
 
+        /// <summary>The table row of the page that holds the given text.</summary>
+        public static string Row(string page, string text)
+        {
+            return page.Split(new[] { "<tr>" }, StringSplitOptions.None).Single(r => r.Contains(text));
+        }
+
+        public static bool Ok(Dictionary<string, object> answer)
+        {
+            return (bool)answer["result"];
+        }
+
         public static string Seo(string asciiName)
         {
             return asciiName.ToLowerInvariant().Replace(' ', '-');

@@ -35,7 +35,7 @@ namespace DrasaVex.Tests
             var service = Make.Name("Hizmet");
             var id = Catalog.Service(b, Catalog.Category(b, "Servicecategory", "Servicecategories", category), service);
 
-            var row = b.Page("Admin/Services").Split(new[] { "<tr>" }, System.StringSplitOptions.None).Single(r => r.Contains(service));
+            var row = Read.Row(b.Page("Admin/Services"), service);
             Assert.Contains(category, row);
             Assert.Contains("value=\"" + service + "\"", b.Page("Admin/Servicedetail/" + id));
         }
