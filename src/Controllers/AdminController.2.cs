@@ -151,6 +151,7 @@ namespace DrasaVex.Controllers
         [HttpPost]
         [AjaxOnly(Order = 1)]
         [AdminFiltre(Order = 2)]
+        [ValidateInput(false)]
         public ActionResult Production_addupdate(Production model)
         {
             ProductionRepository db = new ProductionRepository();

@@ -82,6 +82,7 @@ namespace DrasaVex.Controllers
         [HttpPost]
         [AjaxOnly(Order = 1)]
         [AdminFiltre(Order = 2)]
+        [ValidateInput(false)]
         public ActionResult Project_addupdate(Project model)
         {
             int sonuc = 0;

@@ -138,6 +138,7 @@ namespace DrasaVex.Controllers
         [AjaxOnly(Order = 1)]
         [AdminFiltre(Order = 2)]
         [HttpPost]
+        [ValidateInput(false)]
         public ActionResult Service_addupdate(Service model)
         {
             ServiceRepository servicerepository = new ServiceRepository();

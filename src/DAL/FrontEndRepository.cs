@@ -222,7 +222,7 @@ namespace DrasaVex.DAL
             List<Personel> result;
             try
             {
-                result =  db.Personels.ToList();
+                result =  db.Personels.OrderBy(x => x.Order).ToList();
             }
             catch (Exception ex)
             {

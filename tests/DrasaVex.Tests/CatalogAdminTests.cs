@@ -190,10 +190,11 @@ namespace DrasaVex.Tests
             var positionid = Read.Id(admin.Page("Admin/Workpositions"), "Workpositionid", "value=\"" + position + "\"");
             var name = Make.Name("Aday");
             Assert.True(Read.Ok(admin.Ajax("Admin/Jobrequest_addupdate", "Jobrequestid", 0, "Workpositionid", positionid, "Name", name, "Tel", "1", "Email", "e@alvetra.test",
-                "Address", "a", "File", new Upload("ozgecmis.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF")))));
+                "Address", "a", "File", new Upload("ozgecmis.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF " + name)))));
             var row = Read.Row(admin.Page("Admin/Jobrequests"), name);
             Assert.Contains(position, row);
             Assert.Contains("/UploadedFiles/ozgecmis.pdf", row);
+            Assert.Equal("%PDF " + name, visitor.Page("UploadedFiles/ozgecmis.pdf"));
             Assert.False(Read.Ok(admin.Ajax("Admin/Jobrequest_addupdate", "Jobrequestid", 0, "Workpositionid", positionid, "Name", name)));
 
             Assert.True(Read.Ok(admin.Ajax("Admin/Jobrequest_delete", "jobrequestid", Read.Id(row, "jobrequestid", ""))));

@@ -31,11 +31,12 @@ namespace DrasaVex.Tests
         [Fact]
         public void Mail_settings_change_the_one_mail_row()
         {
-            Assert.True(Read.Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 1, "EMail", "posta@alvetra.test", "Password", "p", "Smtpaddress", "smtp.alvetra.test",
+            Assert.True(Read.Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 1, "EMail", "posta@alvetra.test", "Password", "<MAIL_PASSWORD>", "Smtpaddress", "smtp.alvetra.test",
                 "Smtpport", 2525, "Popaddress", "pop.alvetra.test", "Popport", 995, "Ssl", "true")));
             var page = admin.Page("Admin/Mails");
             Assert.Contains("value=\"smtp.alvetra.test\"", page);
             Assert.Contains("value=\"2525\"", page);
+            Assert.Contains("value=\"&lt;MAIL_PASSWORD&gt;\"", page);
             Assert.Equal(1, page.Split(new[] { "name=\"Emailid\"" }, System.StringSplitOptions.None).Length - 1);
             Assert.False(Read.Ok(admin.Ajax("Admin/Mail_add_update", "Emailid", 2, "EMail", "x@alvetra.test", "Smtpport", 1, "Popport", 1, "Ssl", "false")));
         }

@@ -146,15 +146,16 @@ namespace DrasaVex.Tests
         public void About_us_page_shows_the_about_text_cards_and_staff()
         {
             var header = Make.Name("Hakkimizda");
-            Assert.True((bool)admin.Ajax("Admin/Aboutus_add_update", "Aboutusid", 1, "Header", header, "Shortcontent", "kisa", "Content", "uzun metin",
+            Assert.True((bool)admin.Ajax("Admin/Aboutus_add_update", "Aboutusid", 1, "Header", header, "Shortcontent", "kisa", "Content", "<p>uzun <b>metin</b></p>",
                 "Alt", "alt", "Title", "Hakkimizda Basligi", "Keyword", "k", "Desc", "d")["result"]);
-            var person = Make.Name("Personel");
-            admin.Ajax("Admin/Personel_addupdate", "Personelid", 0, "Name", person, "Work", "Mimar", "Order", 1);
+            string person = Make.Name("Personel"), first = Make.Name("Personel");
+            admin.Ajax("Admin/Personel_addupdate", "Personelid", 0, "Name", person, "Work", "Mimar", "Order", 2);
+            admin.Ajax("Admin/Personel_addupdate", "Personelid", 0, "Name", first, "Work", "Mimar", "Order", 1);
             var page = visitor.Page("Home/Hakkimizda");
             Assert.Contains(header, page);
-            Assert.Contains("uzun metin", page);
+            Assert.Contains("<p>uzun <b>metin</b></p>", page);
             Assert.Contains("<title>Hakkimizda Basligi</title>", page);
-            Assert.Contains(person, page);
+            Assert.True(page.IndexOf(first) > 0 && page.IndexOf(first) < page.IndexOf(person));
         }
 
         [Fact]

@@ -143,6 +143,7 @@ namespace DrasaVex.Controllers
         [AjaxOnly(Order = 1)]
         [AdminFiltre(Order = 2)]
         [HttpPost]
+        [ValidateInput(false)]
         public ActionResult Mail_add_update(Mail model)
         {
             bool result;
@@ -262,6 +263,7 @@ namespace DrasaVex.Controllers
         [AjaxOnly(Order = 1)]
         [AdminFiltre(Order = 2)]
         [HttpPost]
+        [ValidateInput(false)]
         public ActionResult Aboutus_add_update(Aboutus model)
         {
             AboutusRepository repository = new AboutusRepository();

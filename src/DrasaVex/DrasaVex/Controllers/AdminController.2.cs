@@ -115,6 +115,7 @@ namespace DrasaVex.Controllers
                 bool sonuc = jobrequestrepository.Add_Update(jobrequest);
                 if (sonuc == true)
                 {
+                    model.File.SaveAs(Path.Combine(Server.MapPath("~/UploadedFiles"), jobrequest.File));
                     sonucModel.result = true;
                     sonucModel.header = "Sayın Yetkili! ";
                     sonucModel.content = "İş Başvurusu Kaydı Başarıyla Eklendi";

@@ -139,6 +139,7 @@ namespace DrasaVex.Controllers
         }
 
         [HttpPost, AdminFiltre(Order = 2), AjaxOnly(Order = 1)]
+        [ValidateInput(false)]
         public ActionResult Contact_add_update(Contact model)
         {
             var rep = new ContactRepository();
