@@ -12,6 +12,8 @@ namespace DrasaVex.Controllers
     [AlvetraFiltre]
     public class HomeController : Controller
     {
+        internal static readonly string[] Cvextensions = { ".pdf", ".doc", ".docx", ".odt", ".rtf", ".txt", ".jpg", ".jpeg", ".png" };
+
         #region CSS Files
         public ActionResult Style()
         {
@@ -161,7 +163,7 @@ Message : " + model.Content + @"
             model.Keyword = model.Settings.Projectskeyword;
             model.Desc = model.Settings.Projectsdesc;
 
-            if (model.Projects !=null)
+            if (model.Projects != null && model.Projects.Count > 0)
             {
                 if (model.Projects.Count > 0)
                 {
@@ -182,6 +184,7 @@ Message : " + model.Content + @"
             {
                 model.Project = fer.Get_Project_With_Name(id);
             }
+            if (model.Project == null) return HttpNotFound();
             model.Title = model.Project.Title;
             model.Keyword =model.Project.Keyword;
             model.Desc = model.Project.Desc;
@@ -201,7 +204,7 @@ Message : " + model.Content + @"
             model.Keyword = model.Settings.Serviceskeyword;
             model.Desc = model.Settings.Servicesdesc;
 
-            if (model.Services!=null)
+            if (model.Services != null && model.Services.Count > 0)
             {
                 if (model.Services.Count > 0)
                 {
@@ -221,6 +224,7 @@ Message : " + model.Content + @"
             using (FrontEndRepository fer = new FrontEndRepository())
             {
                 model.Service = fer.Get_Service_With_Name(id);
+                if (model.Service == null) return HttpNotFound();
                 model.Services = fer.Get_Services_With_Categoryid(model.Service.Servicecategoryid);
             }
             model.Title = model.Service.Title;
@@ -242,7 +246,7 @@ Message : " + model.Content + @"
             model.Keyword = model.Settings.Productionskeyword;
             model.Desc = model.Settings.Productionsdesc;
 
-            if (model.Productions != null)
+            if (model.Productions != null && model.Productions.Count > 0)
             {
                 if (model.Productions.Count > 0)
                 {
@@ -262,6 +266,7 @@ Message : " + model.Content + @"
             using (FrontEndRepository fer = new FrontEndRepository())
             {
                 model.Production = fer.Get_Production_With_Name(id);
+                if (model.Production == null) return HttpNotFound();
                 model.Productions = fer.Get_Productions_With_Categoryid(model.Production.Productioncategoryid);
             }
             model.Title = model.Production.Title;
@@ -327,6 +332,13 @@ Message : " + model.Content + @"
                     Guid g = Guid.NewGuid();
                     string filename = g.ToString();                    
                     string fileExtension = Path.GetExtension(model.File.FileName);
+                    if (Array.IndexOf(Cvextensions, fileExtension.ToLowerInvariant()) < 0)
+                    {
+                        sonuc.result = false;
+                        sonuc.header = "İş Talebiniz Gönderilirken Hata Oluştu";
+                        sonuc.content = @"Özgeçmiş dosyası pdf, doc, docx, odt, rtf, txt, jpg veya png olmalıdır.";
+                        return new JsonResult { Data = sonuc, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+                    }
                     filename = filename + fileExtension;
                     JobRequest jb = new JobRequest();
                     jb.Workpositionid = model.Workpositionid;

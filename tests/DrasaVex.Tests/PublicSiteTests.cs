@@ -140,6 +140,11 @@ namespace DrasaVex.Tests
             Assert.Equal("%PDF-1.4 cv", File.ReadAllText(Path.Combine(Site.WebRoot, "UploadedFiles", cv)));
             Assert.Contains(position, Read.Row(applications, withCv));
             Assert.DoesNotContain("/UploadedFiles/", Read.Row(applications, withoutCv));
+
+            var refused = visitor.Ajax("Home/Jobrequest", "Workpositionid", positionid, "Name", Make.Name("Aday"), "Tel", "555", "Email", "a@b.test", "Address", "adres",
+                "File", new Upload("cv.aspx", System.Text.Encoding.ASCII.GetBytes("Ali Veli")));
+            Assert.False((bool)refused["result"]);
+            Assert.Empty(Directory.GetFiles(Path.Combine(Site.WebRoot, "UploadedFiles"), "*.aspx"));
         }
 
         [Fact]
