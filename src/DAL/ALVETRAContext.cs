@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace DrasaVex.DAL
 {
-    public class EBTDBInitializer : System.Data.Entity.DropCreateDatabaseIfModelChanges<ALVETRAContext>
+    public class EBTDBInitializer : System.Data.Entity.CreateDatabaseIfNotExists<ALVETRAContext>
     {
         protected override void Seed(ALVETRAContext context)
         {
@@ -23,7 +23,7 @@ namespace DrasaVex.DAL
                 Aboutusid=1,Shortcontent="XXXX",Imagename="175PXFirmaLogo No Slogan.png",Content="ÖRNEK YAPI VE KONUT", Header="Başlık", Title="Başlık - sayfa", Keyword="", Desc=""
             };
             Setting s = new Setting { Settingid = 1, Popupactive = false, Popupdelay = 0,Imagename="XXXX",Showtextonbanner=true,Color="transparent"};
-            User us = new User { Name = "", Surname = "",Username="admin",Password="admin",Active=true };
+            User us = new User { Name = "", Surname = "",Username="admin",Password=System.Configuration.ConfigurationManager.AppSettings["Adminpassword"],Active=true };
 
 
             Ikon i = new Ikon { Name="fa fa-wordpress" };

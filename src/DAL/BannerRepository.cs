@@ -49,7 +49,7 @@ namespace DrasaVex.DAL
         }
         public bool Banner_Delete(int imageid)
         {
-            bool result = true;
+            bool result = false;
             try
             {
 
@@ -78,7 +78,7 @@ namespace DrasaVex.DAL
 
         public bool Banner_Changeorder(int imageid, int order)
         {
-            bool result = true;
+            bool result = false;
             try
             {
 

@@ -38,10 +38,10 @@ namespace DrasaVex.DAL
                     proj.Seourl = model.Name.Trim().To_Seo_Url();
                     proj.Projectcategoryid = model.Projectcategoryid;
                     proj.Serviceid = model.Serviceid;
-                    proj.Header = model.Header.Trim();
-                    proj.Longdesc = model.Longdesc.Trim();
+                    proj.Header = model.Header?.Trim();
+                    proj.Longdesc = model.Longdesc?.Trim();
                     proj.Order = model.Order;
-                    proj.Shortdesc = model.Shortdesc.Trim();
+                    proj.Shortdesc = model.Shortdesc?.Trim();
                     proj.Title = model.Title;
                     proj.Keyword = model.Keyword;
                     proj.Desc = model.Desc;
@@ -214,8 +214,8 @@ namespace DrasaVex.DAL
                 }
                 else
                 {
-                    projdetil.Header = model.Header.Trim();
-                    projdetil.Content = model.Content.Trim();
+                    projdetil.Header = model.Header?.Trim();
+                    projdetil.Content = model.Content?.Trim();
                     projdetil.Order = model.Order;
                     var rc = db.SaveChanges();
                     result = true;

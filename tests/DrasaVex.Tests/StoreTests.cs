@@ -1,4 +1,9 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace DrasaVex.Tests
@@ -48,6 +53,43 @@ namespace DrasaVex.Tests
             b.Ajax("Admin/Whyus_addupdate", "Whyusid", 0, "Question", question, "Answer", "a", "Order", 1);
             new Site(); // serve/start.sh stops the running site before it starts it again
             Assert.Contains(Browser.Admin().List("Admin/Get_whyuses"), w => (string)w["Question"] == question);
+
+            // A model that no longer matches the stored one: the database keeps its rows.
+            var model = Sql("select encode(\"Model\", 'base64') from dbo.\"__MigrationHistory\"").Replace("\n", "");
+            string xml;
+            using (var gzip = new GZipStream(new MemoryStream(Convert.FromBase64String(model)), CompressionMode.Decompress))
+                xml = new StreamReader(gzip).ReadToEnd();
+            Assert.Contains("<Property Name=\"Question\" Type=\"text\"", xml);
+            var changed = new MemoryStream();
+            using (var gzip = new GZipStream(changed, CompressionMode.Compress))
+            {
+                var bytes = Encoding.UTF8.GetBytes(xml.Replace("<Property Name=\"Question\" Type=\"text\"", "<Property Name=\"Question\" Type=\"varchar\" MaxLength=\"50\""));
+                gzip.Write(bytes, 0, bytes.Length);
+            }
+            Sql("update dbo.\"__MigrationHistory\" set \"Model\" = decode('" + Convert.ToBase64String(changed.ToArray()) + "', 'base64')");
+            try
+            {
+                new Site();
+                new Browser().Get("Home/Insankaynaklari");
+                Assert.Equal("1", Sql("select count(*) from dbo.\"Whyus\" where \"Question\" = '" + question + "'"));
+            }
+            finally
+            {
+                Sql("update dbo.\"__MigrationHistory\" set \"Model\" = decode('" + model + "', 'base64')");
+                new Site();
+            }
+        }
+
+        private static string Sql(string command)
+        {
+            var info = new ProcessStartInfo("psql", "-h 127.0.0.1 -U drasavex -d drasavex -At -c \"" + command.Replace("\"", "\\\"") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["PGPASSWORD"] = "drasavex";
+            using (var p = Process.Start(info))
+            {
+                var output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output.Trim();
+            }
         }
     }
 }

@@ -39,11 +39,11 @@ namespace DrasaVex.DAL
                     service.Seourl = model.Name.Trim().To_Seo_Url();
                     service.Servicecategoryid = model.Servicecategoryid;
                     service.Ikonid = model.Ikonid;
-                    service.Ikonname = model.Ikonname.Trim();
-                    service.Header = model.Header.Trim();
-                    service.Longdesc = model.Longdesc.Trim();
+                    service.Ikonname = model.Ikonname?.Trim();
+                    service.Header = model.Header?.Trim();
+                    service.Longdesc = model.Longdesc?.Trim();
                     service.Order = model.Order;
-                    service.Shortdesc = model.Shortdesc.Trim();
+                    service.Shortdesc = model.Shortdesc?.Trim();
                     service.Title = model.Title;
                     service.Keyword = model.Keyword;
                     service.Desc = model.Desc;

@@ -37,11 +37,11 @@ namespace DrasaVex.DAL
                     item.Seourl = model.Name.Trim().To_Seo_Url();
                     item.Productioncategoryid = model.Productioncategoryid;
                     item.Ikonid = model.Ikonid;
-                    item.Ikonname = model.Ikonname.Trim();
-                    item.Header = model.Header.Trim();
-                    item.Longdesc = model.Longdesc.Trim();
+                    item.Ikonname = model.Ikonname?.Trim();
+                    item.Header = model.Header?.Trim();
+                    item.Longdesc = model.Longdesc?.Trim();
                     item.Order = model.Order;
-                    item.Shortdesc = model.Shortdesc.Trim();
+                    item.Shortdesc = model.Shortdesc?.Trim();
                     item.Title = model.Title;
                     item.Keyword = model.Keyword;
                     item.Desc = model.Desc;
