@@ -81,15 +81,15 @@ namespace DrasaVex.Controllers
                 FileName = guid.ToString();
                 string Uzanti = System.IO.Path.GetExtension(File.FileName);
                 FileName = string.Concat(FileName, Uzanti);
+                string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathReview), FileName);
+                WebImage img = new WebImage(File.InputStream);
+                WebImage resim = img.Save(path);
                 using (ReviewRepository repo = new ReviewRepository())
                 {
                     result = repo.Upload_Image(Reviewid,FileName);
                 }
                 if (result)
                 {
-                    string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathReview), FileName);
-                    WebImage img = new WebImage(File.InputStream);
-                    WebImage resim = img.Save(path);
                     model.result = true;
                     model.header = Resources.Dictionary.TitleSuccess;
                     model.content = Resources.Dictionary.SuccessImageAdd;
@@ -192,15 +192,15 @@ namespace DrasaVex.Controllers
                 FileName = guid.ToString();
                 string Uzanti = System.IO.Path.GetExtension(File.FileName);
                 FileName = string.Concat(FileName, Uzanti);
+                string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathSubstructure), FileName);
+                WebImage img = new WebImage(File.InputStream);
+                WebImage resim = img.Save(path);
                 using (SubstructureRepository repo = new SubstructureRepository())
                 {
                     result = repo.Upload_Image(Substructureid, FileName);
                 }
                 if (result)
                 {
-                    string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathSubstructure), FileName);
-                    WebImage img = new WebImage(File.InputStream);
-                    WebImage resim = img.Save(path);
                     model.result = true;
                     model.header = Resources.Dictionary.TitleSuccess;
                     model.content = Resources.Dictionary.SuccessImageAdd;
@@ -303,15 +303,15 @@ namespace DrasaVex.Controllers
                 string Uzanti = System.IO.Path.GetExtension(File.FileName);
                 FileName = string.Concat(FileName, Uzanti);
                 bool result = false;
+                string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathCertificate), FileName);
+                WebImage img = new WebImage(File.InputStream);
+                WebImage resim = img.Save(path);
                 using (CertificateRepository repo = new CertificateRepository())
                 {
                     result = repo.Upload_Image(Certificateid, FileName);
                 }
                 if (result)
                 {
-                    string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathCertificate), FileName);
-                    WebImage img = new WebImage(File.InputStream);
-                    WebImage resim = img.Save(path);
                     model.result = true;
                     model.header = Resources.Dictionary.TitleSuccess;
                     model.content = Resources.Dictionary.SuccessImageAdd;

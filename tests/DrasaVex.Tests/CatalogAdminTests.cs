@@ -20,6 +20,7 @@ namespace DrasaVex.Tests
             var id = Read.Id(admin.Page("Admin/Substructures"), "Substructureid", "value=\"" + header + "\"");
             Assert.True(Read.Ok(admin.Ajax("Admin/Substructure_addupdate", "Substructureid", id, "Header", header, "Text", "sonraki", "Order", 1)));
             Assert.True(Read.Ok(admin.Ajax("Admin/Substructure_ImageUpload", "Substructureid", id, "File", new Upload("s.png", Make.Png()))));
+            Record.Exception(() => admin.Ajax("Admin/Substructure_ImageUpload", "Substructureid", id, "File", new Upload("t.png", System.Text.Encoding.ASCII.GetBytes("resim değil")))); // keeps the image
             var card = visitor.Page("Home/Altyapimiz").Split(new[] { "class=\"card\"" }, System.StringSplitOptions.None).Single(c => c.Contains(header));
             Assert.Contains("sonraki", card);
             Assert.True(File.Exists(Path.Combine(Site.WebRoot, "Content/Upload/substructure", Read.Images(card, "/Content/Upload/substructure/").Single())));
@@ -188,14 +189,17 @@ namespace DrasaVex.Tests
             var position = Make.Name("Pozisyon");
             admin.Ajax("Admin/Workposition_addupdate", "Workpositionid", 0, "Name", position, "Text", "t", "Order", 1, "Active", "true");
             var positionid = Read.Id(admin.Page("Admin/Workpositions"), "Workpositionid", "value=\"" + position + "\"");
-            var name = Make.Name("Aday");
-            Assert.True(Read.Ok(admin.Ajax("Admin/Jobrequest_addupdate", "Jobrequestid", 0, "Workpositionid", positionid, "Name", name, "Tel", "1", "Email", "e@alvetra.test",
-                "Address", "a", "File", new Upload("ozgecmis.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF " + name)))));
-            var row = Read.Row(admin.Page("Admin/Jobrequests"), name);
+            string name = Make.Name("Aday"), other = Make.Name("Aday"), plain = Make.Name("Aday");
+            foreach (var n in new[] { name, other })
+                Assert.True(Read.Ok(admin.Ajax("Admin/Jobrequest_addupdate", "Jobrequestid", 0, "Workpositionid", positionid, "Name", n, "Tel", "1", "Email", "e@alvetra.test",
+                    "Address", "a", "File", new Upload("ozgecmis.pdf", System.Text.Encoding.ASCII.GetBytes("%PDF " + n)))));
+            Assert.True(Read.Ok(admin.Ajax("Admin/Jobrequest_addupdate", "Jobrequestid", 0, "Workpositionid", positionid, "Name", plain)));
+            var page = admin.Page("Admin/Jobrequests");
+            var row = Read.Row(page, name);
             Assert.Contains(position, row);
-            Assert.Contains("/UploadedFiles/ozgecmis.pdf", row);
-            Assert.Equal("%PDF " + name, visitor.Page("UploadedFiles/ozgecmis.pdf"));
-            Assert.False(Read.Ok(admin.Ajax("Admin/Jobrequest_addupdate", "Jobrequestid", 0, "Workpositionid", positionid, "Name", name)));
+            foreach (var n in new[] { name, other }) // each CV under its own name
+                Assert.Equal("%PDF " + n, visitor.Page(System.Text.RegularExpressions.Regex.Match(Read.Row(page, n), "UploadedFiles/[^\"]+\\.pdf").Value));
+            Assert.DoesNotContain("/UploadedFiles/", Read.Row(page, plain));
 
             Assert.True(Read.Ok(admin.Ajax("Admin/Jobrequest_delete", "jobrequestid", Read.Id(row, "jobrequestid", ""))));
             Assert.DoesNotContain(name, admin.Page("Admin/Jobrequests"));

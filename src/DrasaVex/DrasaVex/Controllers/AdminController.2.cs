@@ -110,12 +110,13 @@ namespace DrasaVex.Controllers
                 jobrequest.Tel = model.Tel;
                 jobrequest.Email = model.Email;
                 jobrequest.Address = model.Address;
-                jobrequest.File = model.File.FileName;
+                jobrequest.File = model.File == null ? string.Empty : Guid.NewGuid().ToString() + Path.GetExtension(model.File.FileName);
+                if (model.File != null && Array.IndexOf(HomeController.Cvextensions, Path.GetExtension(model.File.FileName).ToLowerInvariant()) < 0) throw new ArgumentException("Özgeçmiş dosyası pdf, doc, docx, odt, rtf, txt, jpg veya png olmalıdır.");
 
                 bool sonuc = jobrequestrepository.Add_Update(jobrequest);
                 if (sonuc == true)
                 {
-                    model.File.SaveAs(Path.Combine(Server.MapPath("~/UploadedFiles"), jobrequest.File));
+                    if (model.File != null) model.File.SaveAs(Path.Combine(Server.MapPath("~/UploadedFiles"), jobrequest.File));
                     sonucModel.result = true;
                     sonucModel.header = "Sayın Yetkili! ";
                     sonucModel.content = "İş Başvurusu Kaydı Başarıyla Eklendi";
