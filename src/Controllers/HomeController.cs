@@ -12,7 +12,13 @@ namespace DrasaVex.Controllers
     [AlvetraFiltre]
     public class HomeController : Controller
     {
-        internal static readonly string[] Cvextensions = { ".pdf", ".doc", ".docx", ".odt", ".rtf", ".txt", ".jpg", ".jpeg", ".png" };
+        private static readonly string[] Cvextensions = { ".pdf", ".doc", ".docx", ".odt", ".rtf", ".txt", ".jpg", ".jpeg", ".png" };
+        internal const string Cvextensionerror = "Özgeçmiş dosyası pdf, doc, docx, odt, rtf, txt, jpg veya png olmalıdır.";
+
+        internal static bool Cv_Allowed(string filename)
+        {
+            return Array.IndexOf(Cvextensions, Path.GetExtension(filename).ToLowerInvariant()) >= 0;
+        }
 
         #region CSS Files
         public ActionResult Style()
@@ -165,10 +171,7 @@ Message : " + model.Content + @"
 
             if (model.Projects != null && model.Projects.Count > 0)
             {
-                if (model.Projects.Count > 0)
-                {
-                    model.Breadcrumbtext = model.Projects[0].Projectcategory.Name;
-                }
+                model.Breadcrumbtext = model.Projects[0].Projectcategory.Name;
             }
             else
             {
@@ -206,10 +209,7 @@ Message : " + model.Content + @"
 
             if (model.Services != null && model.Services.Count > 0)
             {
-                if (model.Services.Count > 0)
-                {
-                    model.Breadcrumbtext = model.Services[0].Servicecategory.Name;
-                }
+                model.Breadcrumbtext = model.Services[0].Servicecategory.Name;
             }
             else
             {
@@ -248,10 +248,7 @@ Message : " + model.Content + @"
 
             if (model.Productions != null && model.Productions.Count > 0)
             {
-                if (model.Productions.Count > 0)
-                {
-                    model.Breadcrumbtext = model.Productions[0].Productioncategory.Name;
-                }
+                model.Breadcrumbtext = model.Productions[0].Productioncategory.Name;
             }
             else
             {
@@ -332,11 +329,11 @@ Message : " + model.Content + @"
                     Guid g = Guid.NewGuid();
                     string filename = g.ToString();                    
                     string fileExtension = Path.GetExtension(model.File.FileName);
-                    if (Array.IndexOf(Cvextensions, fileExtension.ToLowerInvariant()) < 0)
+                    if (!Cv_Allowed(model.File.FileName))
                     {
                         sonuc.result = false;
                         sonuc.header = "İş Talebiniz Gönderilirken Hata Oluştu";
-                        sonuc.content = @"Özgeçmiş dosyası pdf, doc, docx, odt, rtf, txt, jpg veya png olmalıdır.";
+                        sonuc.content = Cvextensionerror;
                         return new JsonResult { Data = sonuc, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
                     }
                     filename = filename + fileExtension;

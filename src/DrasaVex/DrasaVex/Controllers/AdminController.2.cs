@@ -111,7 +111,7 @@ namespace DrasaVex.Controllers
                 jobrequest.Email = model.Email;
                 jobrequest.Address = model.Address;
                 jobrequest.File = model.File == null ? string.Empty : Guid.NewGuid().ToString() + Path.GetExtension(model.File.FileName);
-                if (model.File != null && Array.IndexOf(HomeController.Cvextensions, Path.GetExtension(model.File.FileName).ToLowerInvariant()) < 0) throw new ArgumentException("Özgeçmiş dosyası pdf, doc, docx, odt, rtf, txt, jpg veya png olmalıdır.");
+                if (model.File != null && !HomeController.Cv_Allowed(model.File.FileName)) throw new ArgumentException(HomeController.Cvextensionerror);
 
                 bool sonuc = jobrequestrepository.Add_Update(jobrequest);
                 if (sonuc == true)
