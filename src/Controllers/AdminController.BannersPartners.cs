@@ -349,23 +349,6 @@ namespace DrasaVex.Controllers
             return new JsonResult { Data = sonuc, JsonRequestBehavior = JsonRequestBehavior.DenyGet };
         }
 
-
-        [AdminFiltre]
-        public ActionResult Reviews()
-        {
-            ViewBag.page = RouteData.Values["action"];
-
-            var model = new ReviewViewModel();
-            model.User = Session["User"] as User;
-
-            using (var reviewrepo = new ReviewRepository())
-            {
-                model.Reviews = reviewrepo.Get_Reviews();
-            }
-
-            return View(model);
-        }
-
         private static bool HasMediaFileExtension(string fileName, string mediaType)
         {
             if (string.IsNullOrEmpty(Path.GetExtension(fileName)))

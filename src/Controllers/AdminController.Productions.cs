@@ -373,54 +373,5 @@ namespace DrasaVex.Controllers
         #endregion
 
 
-        #region Project Categories
-        [AdminFiltre]
-        public ActionResult Projectcategories ()
-        {
-            ViewBag.CurrentPage = RouteData.Values["action"];
-
-            ProjectCategoryRepository db = new ProjectCategoryRepository();
-            ProjectCategoryViewModel model = new ProjectCategoryViewModel();
-            model.User = (DrasaVex.Models.User)Session[AlvetraVariables.ActiveUser];
-            model.Projectcategories = db.Get_All();
-            return View(model);
-
-        }
-
-        [HttpPost]
-        [AjaxOnly(Order = 1)]
-        [AdminFiltre(Order = 2)]
-        public ActionResult Projectcategory_addupdate(ProjectCategory model)
-        {
-            using (ProjectCategoryRepository db = new ProjectCategoryRepository())
-            {
-                bool sonuc = db.Add_Update(model);
-                SonucModel sonucModel = new SonucModel();
-
-                if (sonuc)
-                {
-                    sonucModel.result = true;
-                    sonucModel.header = "Proje Ana Kategorileri İşlemleri";
-                    sonucModel.content = Resources.Messages.Generic.Saved;
-                }
-                else
-                {
-                    sonucModel.result = false;
-                    sonucModel.header = "Proje Ana Kategorileri İşlemleri";
-                    sonucModel.content = Resources.Messages.Generic.Error;
-                }
-                var jsonResult = new JsonResult()
-                {
-                    Data = sonucModel,
-                    JsonRequestBehavior = JsonRequestBehavior.AllowGet
-                };
-                return jsonResult;
-            }
-
-        }
-
-        #endregion
-
-
     }
 }

@@ -14,6 +14,22 @@ namespace DrasaVex.Controllers
     public partial class AdminController : Controller
     {
         #region Review
+        [AdminFiltre]
+        public ActionResult Reviews()
+        {
+            ViewBag.page = RouteData.Values["action"];
+
+            var model = new ReviewViewModel();
+            model.User = Session["User"] as User;
+
+            using (var reviewrepo = new ReviewRepository())
+            {
+                model.Reviews = reviewrepo.Get_Reviews();
+            }
+
+            return View(model);
+        }
+
         [AjaxOnly(Order=1)]
         [AdminFiltre(Order=2)]
         [HttpPost]

@@ -1,6 +1,8 @@
 using DrasaVex.DAL;
 using DrasaVex.Filters;
+using DrasaVex.Helper;
 using DrasaVex.Models;
+using DrasaVex.Resources;
 using DrasaVex.ViewModels.Admin;
 using System;
 using System.Collections.Generic;
@@ -326,6 +328,112 @@ namespace DrasaVex.Controllers
                 sonuc.content = " Kart Silinirken Hata Oluştu!Lütfen Tekrar Deneyin..";
             }
             return new JsonResult { Data = sonuc, JsonRequestBehavior = JsonRequestBehavior.AllowGet };
+        }
+
+        [AjaxOnly(Order = 1), AdminFiltre(Order = 2)]
+        public ActionResult Get_whyuses()
+        {
+            var rep = new AboutusRepository();
+            List<Whyus> whyus = rep.Get_Whyuses();
+            SonucModel sonuc = new SonucModel();
+            sonuc.data = whyus;
+            sonuc.result = true;
+            return Json(sonuc, JsonRequestBehavior.AllowGet);
+        }
+
+        [HttpPost, AjaxOnly(Order = 1), AdminFiltre(Order = 2)]
+        public ActionResult Personel_addupdate(Personel model)
+        {
+            var rep = new AboutusRepository();
+            var control = rep.Personel_Add_Update(model);
+            SonucModel sonuc = new SonucModel();
+            if (control)
+            {
+                sonuc.result = true;
+                sonuc.header = MesajStrings.BasariliHeader; sonuc.content = MesajStrings.PersonelKaydedildi;
+            }
+            else
+            {
+                sonuc.result = false;
+                sonuc.header = MesajStrings.HataHeader; sonuc.content = MesajStrings.PersonelKaydedilemedi;
+            }
+            return Json(sonuc);
+        }
+
+        [HttpPost, AjaxOnly(Order = 1), AdminFiltre(Order = 2)]
+        public ActionResult Personel_Delete(int personelid)
+        {
+            var rep = new AboutusRepository();
+            var control = rep.Personel_Delete(personelid);
+            SonucModel sonuc = new SonucModel();
+            if (control)
+            {
+                sonuc.result = true; sonuc.header = MesajStrings.BasariliHeader;
+                sonuc.content = MesajStrings.PersonelSilindi;
+            }
+            else
+            {
+                sonuc.result = false; sonuc.header = MesajStrings.HataHeader;
+                sonuc.content = MesajStrings.PersonelSilinemedi;
+            }
+            return Json(sonuc);
+        }
+
+
+        [AjaxOnly(Order = 1), AdminFiltre(Order = 2)]
+        public ActionResult Get_Personels()
+        {
+            var rep = new AboutusRepository();
+            var personels = rep.Get_Personels();
+            var sonuc = new SonucModel();
+            sonuc.data = personels;
+            sonuc.result = true;
+            return Json(sonuc, JsonRequestBehavior.AllowGet);
+        }
+
+        [AjaxOnly(Order = 1), AdminFiltre(Order = 2), HttpPost]
+        public ActionResult Personel_Imageupload(PersonelImageUpload model)
+        {
+            SonucModel sonuc = new SonucModel();
+            if (model.File != null)
+            {
+                if (model.File.ContentLength > 0)
+                {
+                    string name = Guid.NewGuid().ToString();
+                    string ext = Path.GetExtension(model.File.FileName);
+                    name = String.Format("{0}{1}", name, ext);
+                    var rep = new AboutusRepository();
+                    var control = rep.Personel_Imageupload(model.Personelid, name);
+                    if(control)
+                    {
+                        string path = Path.Combine(Server.MapPath(GlobalOptions.PersonelImagesPath),name);
+                        var image = new WebImage(model.File.InputStream);
+                        var result = image.Save(path, null, false);
+                        sonuc.result = true;
+                        sonuc.header = MesajStrings.BasariliHeader;
+                        sonuc.content = MesajStrings.ProfilFotoyukleBasarili;
+                    }
+                    else
+                    {
+                        sonuc.result = false;
+                        sonuc.header = MesajStrings.HataHeader;
+                        sonuc.content = MesajStrings.ProfilFotoyukleHata;
+                    }
+                }
+                else
+                {
+                    sonuc.result = false;
+                    sonuc.header = MesajStrings.HataHeader;
+                    sonuc.content = MesajStrings.ProfilFotoyukleHata;
+                }
+            }
+            else
+            {
+                sonuc.result = false;
+                sonuc.header = MesajStrings.HataHeader;
+                sonuc.content = MesajStrings.ProfilFotoyukleHata;
+            }
+            return Json(sonuc);
         }
     }
 }
