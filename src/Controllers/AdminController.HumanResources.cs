@@ -135,7 +135,6 @@ namespace DrasaVex.Controllers
                 sonucModel.result = false;
                 sonucModel.header = "Sayın Yetkili! ";
                 sonucModel.content = ex.Message;
-                string errrormesage = ex.Message.ToString();
             }
            
 

@@ -271,7 +271,7 @@ namespace DrasaVex.Controllers
                         {
                             var path = Path.Combine(Server.MapPath("~/Content/uploads/1/images/"), fileName);
                             var image = new WebImage(model.File.InputStream);
-                            var filesaved = image.Save(path,null,true);
+                            image.Save(path,null,true);
                             sonucModel.result = true;
                             sonucModel.header = "Hizmet İşlemleri";
                             sonucModel.content = Resources.Messages.Generic.Saved;

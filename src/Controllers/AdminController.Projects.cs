@@ -197,7 +197,7 @@ namespace DrasaVex.Controllers
                     {
                         string path = Path.Combine(Server.MapPath("~/Resources/ProjectContent/Images/"), dosyaadi);
                         var image = new System.Web.Helpers.WebImage(model.File.InputStream);
-                        var savedImage = image.Save(path, null, true);
+                        image.Save(path, null, true);
                         data.result = true;
                         data.header = "İşlem Başarılı";
                         data.content = model.File.FileName + " adlı dosya yükleme işlemi başarı ile gerçekleştirilmiştir.";
@@ -243,7 +243,7 @@ namespace DrasaVex.Controllers
                     {
                         string path = Path.Combine(Server.MapPath("~/Resources/ProjectContent/Images/"), dosyaadi);
                         var image = new System.Web.Helpers.WebImage(model.File.InputStream);
-                        var savedImage = image.Save(path, null, true);
+                        image.Save(path, null, true);
                         data.result = true;
                         data.header = "İşlem Başarılı";
                         data.content = model.File.FileName + " adlı dosya yükleme işlemi başarı ile gerçekleştirilmiştir.";

@@ -99,7 +99,7 @@ namespace DrasaVex.Controllers
                 FileName = string.Concat(FileName, Uzanti);
                 string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathReview), FileName);
                 WebImage img = new WebImage(File.InputStream);
-                WebImage resim = img.Save(path);
+                img.Save(path);
                 using (ReviewRepository repo = new ReviewRepository())
                 {
                     result = repo.Upload_Image(Reviewid,FileName);
@@ -210,7 +210,7 @@ namespace DrasaVex.Controllers
                 FileName = string.Concat(FileName, Uzanti);
                 string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathSubstructure), FileName);
                 WebImage img = new WebImage(File.InputStream);
-                WebImage resim = img.Save(path);
+                img.Save(path);
                 using (SubstructureRepository repo = new SubstructureRepository())
                 {
                     result = repo.Upload_Image(Substructureid, FileName);
@@ -321,7 +321,7 @@ namespace DrasaVex.Controllers
                 bool result = false;
                 string path = System.IO.Path.Combine(Server.MapPath(Resources.Dictionary.PathCertificate), FileName);
                 WebImage img = new WebImage(File.InputStream);
-                WebImage resim = img.Save(path);
+                img.Save(path);
                 using (CertificateRepository repo = new CertificateRepository())
                 {
                     result = repo.Upload_Image(Certificateid, FileName);

@@ -127,9 +127,8 @@ namespace DrasaVex.Controllers
 
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var exceptionmessage = e.Message.ToString();
             }
             
             return View(modal);

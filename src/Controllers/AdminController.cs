@@ -408,7 +408,7 @@ namespace DrasaVex.Controllers
                     {
                         string path = Path.Combine(Server.MapPath(GlobalOptions.PersonelImagesPath),name);
                         var image = new WebImage(model.File.InputStream);
-                        var result = image.Save(path, null, false);
+                        image.Save(path, null, false);
                         sonuc.result = true;
                         sonuc.header = MesajStrings.BasariliHeader;
                         sonuc.content = MesajStrings.ProfilFotoyukleBasarili;

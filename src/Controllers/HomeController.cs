@@ -113,7 +113,7 @@ Message : " + model.Content + @"
                 smtp.Send(mailMessage);
             }
 
-            catch (Exception ex) { var r = ex.Message.ToString(); }
+            catch (Exception) { }
 
             return Json(sonuc, JsonRequestBehavior.AllowGet);
         }

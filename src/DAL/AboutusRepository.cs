@@ -31,9 +31,8 @@ namespace DrasaVex.DAL
                 db.SaveChanges();
                 result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -61,9 +60,8 @@ namespace DrasaVex.DAL
                 db.SaveChanges();
                 result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -82,9 +80,8 @@ namespace DrasaVex.DAL
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -112,9 +109,8 @@ namespace DrasaVex.DAL
                 db.SaveChanges();
                 result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -133,9 +129,8 @@ namespace DrasaVex.DAL
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -164,9 +159,8 @@ namespace DrasaVex.DAL
                 db.SaveChanges();
                 result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -185,9 +179,8 @@ namespace DrasaVex.DAL
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -206,9 +199,8 @@ namespace DrasaVex.DAL
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;

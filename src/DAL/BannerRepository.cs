@@ -34,14 +34,13 @@ namespace DrasaVex.DAL
                 }
                 else
                 {
-                    var a = context.Banners.Add(model);
+                    context.Banners.Add(model);
                     context.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var s = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -57,14 +56,13 @@ namespace DrasaVex.DAL
 
                 if (Banner != null)
                 {
-                    var b = context.Banners.Remove(Banner);
+                    context.Banners.Remove(Banner);
                     context.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var s = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -91,9 +89,8 @@ namespace DrasaVex.DAL
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var s = e.Message.ToString();
                 result = false;
             }
             return result;

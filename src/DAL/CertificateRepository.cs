@@ -26,9 +26,9 @@ namespace DrasaVex.DAL
 
                 if (dbCertificate == null)
                 {
-                    Certificate newCertificate = this.db.Certificates.Add(model);
+                    this.db.Certificates.Add(model);
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -37,14 +37,13 @@ namespace DrasaVex.DAL
                     dbCertificate.Text = model.Text;
                     dbCertificate.Order = model.Order;
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 
@@ -64,9 +63,9 @@ namespace DrasaVex.DAL
 
                 if (dbCertificate != null)
                 {
-                    Certificate deleteCertificate = this.db.Certificates.Remove(dbCertificate);
+                    this.db.Certificates.Remove(dbCertificate);
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -75,9 +74,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 
@@ -99,7 +97,7 @@ namespace DrasaVex.DAL
                 {
                     dbCertificate.Imagename = imagename;
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -108,9 +106,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 

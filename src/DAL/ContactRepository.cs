@@ -22,12 +22,11 @@ namespace DrasaVex.DAL
                  model.Contactid = 1;
                  var Contact1 = context.Contacts.Find(1);
                  context.Entry(Contact1).CurrentValues.SetValues(model);
-                 var x =context.SaveChanges();
+                 context.SaveChanges();
                 result = true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var s = e.Message.ToString();
                 result = false;
             }
             return result;

@@ -42,7 +42,7 @@ namespace DrasaVex.DAL
             context.Contacts.Add(c);
             context.Aboutuses.Add(a1);
 
-            var x = context.SaveChanges();
+            context.SaveChanges();
 
             base.Seed(context);
         }

@@ -22,10 +22,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Servicecategories.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<ServiceCategory>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -37,10 +36,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Projectcategories.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<ProjectCategory>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -52,10 +50,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Productioncategories.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<ProductionCategory>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -66,10 +63,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Settings.Find(1);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new Setting();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -80,10 +76,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Whyuses.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Whyus>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -94,10 +89,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Reviews.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Review>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -109,10 +103,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Substructures.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Substructure>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -123,10 +116,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Certificates.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Certificate>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -137,10 +129,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Aboutuses.Find(1);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new Aboutus();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -151,10 +142,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Aboutusimages.ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<AboutusImage>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -166,10 +156,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Banners.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<BannerImage>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -181,10 +170,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Partners.ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<PartnerImage>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -195,10 +183,9 @@ namespace DrasaVex.DAL
             {
                 result =  db.Aboutuses.FirstOrDefault().Shortcontent;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = string.Empty;
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -209,10 +196,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Contacts.Find(1);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new Contact();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -224,10 +210,9 @@ namespace DrasaVex.DAL
             {
                 result =  db.Personels.OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Personel>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -239,10 +224,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Services.Include("Servicecategory").OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Service>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -254,10 +238,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Productions.Include("Productioncategory").OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Production>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -269,10 +252,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Projects.Include("Projectcategory").OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Project>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -285,10 +267,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Services.Where(x => x.Servicecategoryid == servicecategoryid).OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Service>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -301,10 +282,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Productions.Where(x => x.Productioncategoryid == productioncategoryid).OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Production>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -316,9 +296,8 @@ namespace DrasaVex.DAL
             {
                 result = db.Servicecategories.Where(x => x.Seourl == seourl).FirstOrDefault().Servicecategoryid;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var error = ex.Message.ToString();
                 result = 80;
             }
             return result;
@@ -331,9 +310,8 @@ namespace DrasaVex.DAL
             {
                 result = db.Productioncategories.Where(x => x.Seourl == seourl).FirstOrDefault().Productioncategoryid;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var error = ex.Message.ToString();
                 result = 80;
             }
             return result;
@@ -346,10 +324,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Services.Where(x => x.Seourl == seourl).FirstOrDefault();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new Service();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -360,10 +337,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Productions.Where(x => x.Seourl == seourl).FirstOrDefault();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new Production();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -375,10 +351,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Projects.Include("Images").Include("Projectdetails").Where(x => x.Seourl == seourl).FirstOrDefault();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new Project();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -389,10 +364,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Services.Where(x => x.Servicecategoryid == servicecategoryid).OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Service>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -404,10 +378,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Productions.Where(x => x.Productioncategoryid == productioncategoryid).OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Production>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -419,10 +392,9 @@ namespace DrasaVex.DAL
             {
                 result = db.Projects.Where(x => x.Projectcategoryid == projectcategoryid).OrderBy(x => x.Order).ToList();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = new List<Project>();
-                var error = ex.Message.ToString();
             }
             return result;
         }
@@ -438,9 +410,8 @@ namespace DrasaVex.DAL
             {
                 result = db.Projectcategories.Where(x => x.Seourl == seourl).FirstOrDefault().Projectcategoryid;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var error = ex.Message.ToString();
                 result = 80;
             }
             return result;

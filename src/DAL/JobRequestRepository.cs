@@ -22,13 +22,12 @@ namespace DrasaVex.DAL
             bool retval = false;
             try
             {
-                    var record = context.Jobrequests.Add(model);
-                    var save = context.SaveChanges();
+                    context.Jobrequests.Add(model);
+                    context.SaveChanges();
                     retval = true;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;
@@ -43,8 +42,8 @@ namespace DrasaVex.DAL
                 var item = context.Jobrequests.Find(jobrequestid);
                 if (item != null)
                 {
-                    var deleted = context.Jobrequests.Remove(item);
-                    var save = context.SaveChanges();
+                    context.Jobrequests.Remove(item);
+                    context.SaveChanges();
                     retval = true;
                 }
                 else
@@ -52,9 +51,8 @@ namespace DrasaVex.DAL
                     retval = false;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;

@@ -20,12 +20,11 @@ namespace DrasaVex.DAL
             
                 var _mail = db.Mails.Find(new object[] { 1 });
                 db.Entry(_mail).CurrentValues.SetValues(model);
-                var _rowefect=db.SaveChanges();
+                db.SaveChanges();
                 status = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message.ToString();
 
                 status = false;
             }

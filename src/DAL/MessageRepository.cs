@@ -22,14 +22,13 @@ namespace DrasaVex.DAL
             {
                 model.Createdate = DateTime.Now;
 
-                var result = db.Messages.Add(model);
+                db.Messages.Add(model);
                 db.SaveChanges();
                 status = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 status = false;
-                string message = ex.Message.ToString();
                 
             }
 
@@ -50,7 +49,7 @@ namespace DrasaVex.DAL
 
                 if (_msg!=null)
                 {
-                    var result = db.Messages.Remove(_msg);
+                    db.Messages.Remove(_msg);
                     db.SaveChanges();
                     status = true;
                 }
@@ -58,10 +57,9 @@ namespace DrasaVex.DAL
                     status = false;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 status = false;
-                string message = ex.Message.ToString();
                
             }
 

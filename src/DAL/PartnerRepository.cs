@@ -25,20 +25,19 @@ namespace DrasaVex.DAL
                 if (_partner != null)
                 {
                     _partner.Imagename = model.Imagename;
-                    var _rowefect = db.SaveChanges();
+                    db.SaveChanges();
                     status = true;
                 }
                 else
                 {
-                    var result = db.Partners.Add(model);
-                    var _rowefect = db.SaveChanges();
+                    db.Partners.Add(model);
+                    db.SaveChanges();
                     status = true;
                 }
                
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message.ToString();
 
                 status = false;
             }
@@ -55,15 +54,14 @@ namespace DrasaVex.DAL
 
                 if (_partner != null)
                 {
-                    var result = db.Partners.Remove(_partner);
-                    var _rowefect = db.SaveChanges();
+                    db.Partners.Remove(_partner);
+                    db.SaveChanges();
                     status = true;
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string message = ex.Message.ToString();
 
                 status = false;
             }

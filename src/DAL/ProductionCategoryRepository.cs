@@ -29,9 +29,9 @@ namespace DrasaVex.DAL
                 {
                     model.Seourl = model.Name.Trim().To_Seo_Url();
 
-                    ProductionCategory newProductionCategory = this.db.Productioncategories.Add(model);
+                    this.db.Productioncategories.Add(model);
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -42,14 +42,13 @@ namespace DrasaVex.DAL
                     dbProductionCategory.Order = model.Order;
                     dbProductionCategory.Showinmainpage = model.Showinmainpage;
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 
@@ -69,9 +68,9 @@ namespace DrasaVex.DAL
 
                 if (dbProductionCategory != null)
                 {
-                    ProductionCategory deleteProductionCategory = this.db.Productioncategories.Remove(dbProductionCategory);
+                    this.db.Productioncategories.Remove(dbProductionCategory);
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -80,9 +79,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 

@@ -27,8 +27,8 @@ namespace DrasaVex.DAL
                 if (item == null)
                 {
                     model.Seourl = model.Name.Trim().To_Seo_Url();
-                    var newmodel = context.Productions.Add(model);
-                    var save = context.SaveChanges();
+                    context.Productions.Add(model);
+                    context.SaveChanges();
                     retval = model.Productionid;
                 }
                 else
@@ -46,13 +46,12 @@ namespace DrasaVex.DAL
                     item.Keyword = model.Keyword;
                     item.Desc = model.Desc;
 
-                    var save = context.SaveChanges();
+                    context.SaveChanges();
                     retval = model.Productionid;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = 0;
             }
             return retval;
@@ -70,11 +69,11 @@ namespace DrasaVex.DAL
                     var imagelist = context.Productionimages.Where(k => k.Productionid == productionid);
                     if (imagelist != null)
                     {
-                        var rangeimg = context.Productionimages.RemoveRange(imagelist);
+                        context.Productionimages.RemoveRange(imagelist);
                     }
 
-                    var deleted = context.Productions.Remove(item);
-                    var save = context.SaveChanges();
+                    context.Productions.Remove(item);
+                    context.SaveChanges();
                     retval = true;
                 }
                 else
@@ -82,9 +81,8 @@ namespace DrasaVex.DAL
                     retval = false;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;
@@ -128,19 +126,18 @@ namespace DrasaVex.DAL
                 if (item != null)
                 {
                     item.Imagename=model.Imagename;
-                    var save = context.SaveChanges();
+                    context.SaveChanges();
                     retval = true;
                 }
                 else
                 {
-                    var record = context.Productionimages.Add(model);
-                    var save = context.SaveChanges();
+                    context.Productionimages.Add(model);
+                    context.SaveChanges();
                     retval = true;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;
@@ -158,12 +155,11 @@ namespace DrasaVex.DAL
                     cover.IscapImage = false;
                     cover.IscapImageType = -1;
                 }
-                var save = context.SaveChanges();
+                context.SaveChanges();
                 retval = true;
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;
@@ -185,14 +181,13 @@ namespace DrasaVex.DAL
                 ProductionImage model=context.Productionimages.Where( a => a.Imageid == imageid).FirstOrDefault();
                 if (model != null)
                 {
-                    var record = context.Productionimages.Remove(model);
-                    var save = context.SaveChanges();
+                    context.Productionimages.Remove(model);
+                    context.SaveChanges();
                     retval = true;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;

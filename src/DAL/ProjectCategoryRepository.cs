@@ -29,9 +29,9 @@ namespace DrasaVex.DAL
                 {
                     model.Seourl = model.Name.Trim().To_Seo_Url();
 
-                    ProjectCategory newProjectCategory = this.db.Projectcategories.Add(model);
+                    this.db.Projectcategories.Add(model);
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -42,14 +42,13 @@ namespace DrasaVex.DAL
                     dbProjectCategory.Order = model.Order;
                     dbProjectCategory.Showinmainpage = model.Showinmainpage;
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 
@@ -69,9 +68,9 @@ namespace DrasaVex.DAL
 
                 if (dbProjectCategory != null)
                 {
-                    ProjectCategory deleteProjectCategory = this.db.Projectcategories.Remove(dbProjectCategory);
+                    this.db.Projectcategories.Remove(dbProjectCategory);
 
-                    int sonuc = this.db.SaveChanges();
+                    this.db.SaveChanges();
 
                     result = true;
                 }
@@ -80,9 +79,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string hata = ex.Message.ToString();
                 result = false;
             }
 

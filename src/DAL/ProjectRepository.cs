@@ -27,8 +27,8 @@ namespace DrasaVex.DAL
                     model.Seourl = model.Name.Trim().To_Seo_Url();
                     model.Coverimagename = "";
                     model.Completed = false;
-                    var project = db.Projects.Add(model);
-                    var rc = db.SaveChanges();
+                    db.Projects.Add(model);
+                    db.SaveChanges();
                     result = model.Projectid;
                 }
                 else
@@ -45,13 +45,12 @@ namespace DrasaVex.DAL
                     proj.Title = model.Title;
                     proj.Keyword = model.Keyword;
                     proj.Desc = model.Desc;
-                    var rc = db.SaveChanges();
+                    db.SaveChanges();
                     result = model.Projectid;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var mes = e.Message.ToString();
                 result = -2;
             }
             return result;
@@ -70,8 +69,8 @@ namespace DrasaVex.DAL
                     var projimg = db.Projectimages.Where(x => x.Projectid == projectid).ToList();
                     if(projimg != null)
                         db.Projectimages.RemoveRange(projimg);
-                    var prdel = db.Projects.Remove(proj);
-                    var rc = db.SaveChanges();
+                    db.Projects.Remove(proj);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -79,9 +78,8 @@ namespace DrasaVex.DAL
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var mes = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -93,9 +91,8 @@ namespace DrasaVex.DAL
                 var proj = db.Projects.Find(projectid);
                 return proj;
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var msj = e.Message.ToString();
                 return new Project();
             }
         }
@@ -121,10 +118,9 @@ namespace DrasaVex.DAL
             {
                 pcats = db.Servicecategories.ToList();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 pcats = new List<ServiceCategory>();
-                var msg = e.Message.ToString();
             }
             return pcats;
         }
@@ -138,19 +134,18 @@ namespace DrasaVex.DAL
                 if(modl != null)
                 {
                     modl.Imagename = model.Imagename;
-                    var rc = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
                 else
                 {
-                    var img = db.Projectimages.Add(model);
-                    var rc = db.SaveChanges();
+                    db.Projectimages.Add(model);
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var mesj = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -164,13 +159,12 @@ namespace DrasaVex.DAL
                 if(proj != null)
                 {
                     proj.Coverimagename = coverimagename;
-                    var rs = db.SaveChanges();
+                    db.SaveChanges();
                     result = coverimagename;
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var mex = e.Message.ToString();
                 result = "";
             }
             return result;
@@ -188,14 +182,13 @@ namespace DrasaVex.DAL
                 var img = db.Projectimages.Find(imageid);
                 if(img != null)
                 {
-                    var imgd = db.Projectimages.Remove(img);
-                    var rs = db.SaveChanges();
+                    db.Projectimages.Remove(img);
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var hat = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -208,8 +201,8 @@ namespace DrasaVex.DAL
                 var projdetil = db.Projectdetails.Find(model.Projectdetailid);
                 if(projdetil == null)
                 {
-                    var pr = db.Projectdetails.Add(model);
-                    var rc = db.SaveChanges();
+                    db.Projectdetails.Add(model);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -217,13 +210,12 @@ namespace DrasaVex.DAL
                     projdetil.Header = model.Header?.Trim();
                     projdetil.Content = model.Content?.Trim();
                     projdetil.Order = model.Order;
-                    var rc = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var mesaj = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -236,14 +228,13 @@ namespace DrasaVex.DAL
                 var projd = db.Projectdetails.Find(projectdetailid);
                 if(projd != null)
                 {
-                    var deled = db.Projectdetails.Remove(projd);
-                    var rs = db.SaveChanges();
+                    db.Projectdetails.Remove(projd);
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var hhh = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -255,9 +246,8 @@ namespace DrasaVex.DAL
             {
                 result = db.Projectdetails.Where(x => x.Projectid == projectid).OrderBy(y => y.Order).ToList();
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                var dhh = e.Message.ToString();
                 result = new List<ProjectDetail>();
             }
             return result;

@@ -23,8 +23,8 @@ namespace DrasaVex.DAL
                 if (_review == null)
                 {
                     model.Imagename = "";
-                    var x = db.Reviews.Add(model);
-                    int _result = db.SaveChanges();
+                    db.Reviews.Add(model);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -33,13 +33,12 @@ namespace DrasaVex.DAL
                     _review.Company = model.Company;
                     _review.Text = model.Text;
                     _review.Order = model.Order;
-                    int _result = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -52,8 +51,8 @@ namespace DrasaVex.DAL
                 Review _rev = db.Reviews.Find(new object[] { reviewid });
                 if (_rev != null)
                 {
-                    var x = db.Reviews.Remove(_rev);
-                    int _result = db.SaveChanges();
+                    db.Reviews.Remove(_rev);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -61,9 +60,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -77,7 +75,7 @@ namespace DrasaVex.DAL
                 if (_rev != null)
                 {
                     _rev.Imagename = imagename;
-                    int _result = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -85,9 +83,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;

@@ -29,7 +29,7 @@ namespace DrasaVex.DAL
                     model.Seourl = model.Name.Trim().To_Seo_Url();
                     model.Coverimagename = "noproject.jpg";
 
-                    var added = context.Services.Add(model);
+                    context.Services.Add(model);
                     context.SaveChanges();
                     result = model.Serviceid;
                 }
@@ -47,13 +47,12 @@ namespace DrasaVex.DAL
                     service.Title = model.Title;
                     service.Keyword = model.Keyword;
                     service.Desc = model.Desc;
-                    int updated = context.SaveChanges();
+                    context.SaveChanges();
                     result = model.Serviceid;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message.ToString();
                 result = 0;
             }
             return result;
@@ -71,10 +70,10 @@ namespace DrasaVex.DAL
 
                     if (serviceimages != null)
                     {
-                        var removed = context.Serviceimages.RemoveRange(serviceimages);
+                        context.Serviceimages.RemoveRange(serviceimages);
                     }
 
-                    var deleted = context.Services.Remove(service);  
+                    context.Services.Remove(service);
                     int updated = context.SaveChanges();
                     result = updated == 0 ? false : true;
                 }
@@ -83,9 +82,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -128,14 +126,13 @@ namespace DrasaVex.DAL
                 }
                 else
                 {
-                    var added = context.Serviceimages.Add(model);
+                    context.Serviceimages.Add(model);
                     int updated = context.SaveChanges();
                     result = (updated > 0);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -150,13 +147,12 @@ namespace DrasaVex.DAL
                 if (service != null)
                 {
                     service.Coverimagename = coverimagename;
-                    int updated = context.SaveChanges();
+                    context.SaveChanges();
                     result = coverimagename;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message.ToString();
                 result = "noproject.jpg";
             }
 
@@ -176,14 +172,13 @@ namespace DrasaVex.DAL
                ServiceImage image =context.Serviceimages.Where(a => a.Imageid == imageid).FirstOrDefault();
                 if(image != null)
                 {
-                    var dtl =   context.Serviceimages.Remove(image);
-                    int updated = context.SaveChanges();
+                    context.Serviceimages.Remove(image);
+                    context.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message.ToString();
                 result = false;
             }
             return result;

@@ -31,9 +31,8 @@ namespace DrasaVex.DAL
                        int updated = context.SaveChanges();
                        result = updated == 0 ? false : true; 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -52,13 +51,12 @@ namespace DrasaVex.DAL
             {
                 Setting dtl = context.Settings.Find(new object[] { 1 });
                 dtl.Imagename = imagename;
-                int updated = context.SaveChanges();
+                context.SaveChanges();
                 imgname = imagename;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 imgname = string.Empty;
-                string msg = ex.Message.ToString();
             }
             return imgname;
         }
@@ -73,10 +71,9 @@ namespace DrasaVex.DAL
                 int updated = context.SaveChanges();
                 result = updated == 0 ? false : true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = false;
-                string msg = ex.Message.ToString();
             }
             return result;
         }
@@ -91,10 +88,9 @@ namespace DrasaVex.DAL
                 int updated = context.SaveChanges();
                 result = updated == 0 ? false : true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = false;
-                string msg = ex.Message.ToString();
             }
             return result;  
         }

@@ -21,9 +21,8 @@ namespace DrasaVex.DAL
             {
                 _controlfind = db.Users.Where(s => s.Username == username && s.Password == password && s.Active == true).Single();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 _controlfind = null;
             }
             return _controlfind;
@@ -36,18 +35,17 @@ namespace DrasaVex.DAL
                 User _controlfind = db.Users.Find(new object[] { model.Userid });
                 if (_controlfind == null)
                 {
-                    var x = db.Users.Add(model);
+                    db.Users.Add(model);
                 }
                 else
                 {
                     db.Entry(_controlfind).CurrentValues.SetValues(model);
                 }
-                var _result = db.SaveChanges();
+                db.SaveChanges();
                 result = true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;
@@ -60,8 +58,8 @@ namespace DrasaVex.DAL
                 User _controlfind = db.Users.Find(new object[] { model.Userid });
                 if (_controlfind != null)
                 {
-                    var x = db.Users.Remove(_controlfind);
-                    var _result = db.SaveChanges();
+                    db.Users.Remove(_controlfind);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -69,9 +67,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string _error = ex.Message.ToString();
                 result = false;
             }
             return result;

@@ -24,8 +24,8 @@ namespace DrasaVex.DAL
                 var item = context.Workpositions.Find(model.Workpositionid);
                 if (item == null)
                 {
-                    var newmodel = context.Workpositions.Add(model);
-                    var save = context.SaveChanges();
+                    context.Workpositions.Add(model);
+                    context.SaveChanges();
                     retval = true;
                 }
                 else
@@ -35,13 +35,12 @@ namespace DrasaVex.DAL
                     item.Order = model.Order;
                     item.Active = model.Active;
                     
-                    var save = context.SaveChanges();
+                    context.SaveChanges();
                     retval = true;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;
@@ -56,8 +55,8 @@ namespace DrasaVex.DAL
                 var item = context.Workpositions.Find(workpositionid);
                 if (item != null)
                 {
-                    var deleted = context.Workpositions.Remove(item);
-                    var save = context.SaveChanges();
+                    context.Workpositions.Remove(item);
+                    context.SaveChanges();
                     retval = true;
                 }
                 else
@@ -65,9 +64,8 @@ namespace DrasaVex.DAL
                     retval = false;
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
-                String Err = exc.Message.ToString();
                 retval = false;
             }
             return retval;

@@ -25,8 +25,8 @@ namespace DrasaVex.DAL
                 if (data == null)
                 {
                     model.Seourl = model.Name.Trim().To_Seo_Url();
-                    var newServiceCategory = db.Servicecategories.Add(model);
-                    var melo = db.SaveChanges();
+                    db.Servicecategories.Add(model);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -35,13 +35,12 @@ namespace DrasaVex.DAL
                     data.Seourl = model.Name.To_Seo_Url();
                     data.Order = model.Order;
                     data.Showinmainpage = model.Showinmainpage;
-                    var melo = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var melo = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -55,8 +54,8 @@ namespace DrasaVex.DAL
                 var data = db.Servicecategories.Find(servicecategoryid);
                 if (data != null)
                 {
-                    var deleteddata = db.Servicecategories.Remove(data);
-                    var melo = db.SaveChanges();
+                    db.Servicecategories.Remove(data);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -64,9 +63,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var melo = e.Message.ToString();
                 result = false;
             }
             return result;

@@ -23,8 +23,8 @@ namespace DrasaVex.DAL
                 var data = db.Substructures.Find(model.Substructureid);
                 if (data == null)
                 {
-                    var newsubstructure = db.Substructures.Add(model);
-                    var melo = db.SaveChanges();
+                    db.Substructures.Add(model);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -32,13 +32,12 @@ namespace DrasaVex.DAL
                     data.Header = model.Header;
                     data.Text = model.Text;
                     data.Order = model.Order;
-                    var melo = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var melo = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -52,8 +51,8 @@ namespace DrasaVex.DAL
                 var data = db.Substructures.Find(substructureid);
                 if (data != null)
                 {
-                    var deleteddata = db.Substructures.Remove(data);
-                    var melo = db.SaveChanges();
+                    db.Substructures.Remove(data);
+                    db.SaveChanges();
                     result = true;
                 }
                 else
@@ -61,9 +60,8 @@ namespace DrasaVex.DAL
                     result = false;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var melo = e.Message.ToString();
                 result = false;
             }
             return result;
@@ -82,13 +80,12 @@ namespace DrasaVex.DAL
                 else
                 {
                     data.Imagename = imagename;
-                    var melo = db.SaveChanges();
+                    db.SaveChanges();
                     result = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var melo = e.Message.ToString();
                 result = false;
             }
             return result;
