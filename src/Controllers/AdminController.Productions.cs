@@ -51,12 +51,11 @@ namespace DrasaVex.Controllers
                     sonucModel.header = "Kullanici İşlemleri";
                     sonucModel.content = Resources.Messages.Generic.Error;
                 }
-                var jsonResult = new JsonResult()
+                return new JsonResult()
                 {
                     Data=sonucModel,
                     JsonRequestBehavior = JsonRequestBehavior.AllowGet
                 };
-                return jsonResult;
             }
  
         }
@@ -85,13 +84,12 @@ namespace DrasaVex.Controllers
                     sonucModel.content = Resources.Messages.Generic.Error;
 
                 }
-                var jsonResult = new JsonResult()
+                return new JsonResult()
                 {
                     Data = sonucModel,
                     JsonRequestBehavior = JsonRequestBehavior.AllowGet
 
                 };
-                return jsonResult;
             }
         }
 
@@ -173,13 +171,11 @@ namespace DrasaVex.Controllers
                 sonucModel.header = "Hizmet İşlemleri";
                 sonucModel.content = Resources.Messages.Generic.Error;
             }
-            var jsonresult = new JsonResult()
+            return new JsonResult()
             {
                 Data = sonucModel,
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet,
             };
-
-            return jsonresult;
 
         }
 
@@ -205,13 +201,11 @@ namespace DrasaVex.Controllers
                 sonucModel.header = "Hizmet İşlemleri";
                 sonucModel.content = Resources.Messages.Generic.Error;
             }
-            var jsonresult = new JsonResult()
+            return new JsonResult()
             {
                 Data = sonucModel,
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet,
             };
-
-            return jsonresult;
 
         }
 
@@ -303,12 +297,11 @@ namespace DrasaVex.Controllers
 
 
 
-            var jsonresult = new JsonResult()
+            return new JsonResult()
             {
                 Data = sonucModel,
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet
             };
-            return jsonresult;
         }
 
 
@@ -325,13 +318,11 @@ namespace DrasaVex.Controllers
             sonucModel.data = productionImages;
             sonucModel.result = true;
 
-            var jsonResult = new JsonResult()
+            return new JsonResult()
             {
                 Data = sonucModel,
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet
             };
-
-            return jsonResult;
 
         }
 
@@ -358,13 +349,11 @@ namespace DrasaVex.Controllers
                     sonucModel.content = Resources.Messages.Generic.Error;
                 }
 
-                var jsonResult = new JsonResult()
+                return new JsonResult()
                 {
                     Data = sonucModel,
                     JsonRequestBehavior = JsonRequestBehavior.AllowGet
                 };
-
-                return jsonResult;
             }
 
         }

@@ -48,12 +48,11 @@ namespace DrasaVex.Controllers
                     sonucModel.header = "Proje Ana Kategorileri İşlemleri";
                     sonucModel.content = Resources.Messages.Generic.Error;
                 }
-                var jsonResult = new JsonResult()
+                return new JsonResult()
                 {
                     Data = sonucModel,
                     JsonRequestBehavior = JsonRequestBehavior.AllowGet
                 };
-                return jsonResult;
             }
 
         }

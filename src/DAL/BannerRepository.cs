@@ -70,8 +70,7 @@ namespace DrasaVex.DAL
         }
         public List<BannerImage> Get_Banners()
         {
-            var result = context.Banners.OrderBy(x => x.Order).ToList();
-            return result;
+            return context.Banners.OrderBy(x => x.Order).ToList();
         }
 
         public bool Banner_Changeorder(int imageid, int order)

@@ -116,8 +116,7 @@ namespace DrasaVex.DAL
 
         public List<Certificate> Get_Certificates()
         {
-            List<Certificate> result = this.db.Certificates.OrderBy(x => x.Order).ToList();
-            return result;
+            return this.db.Certificates.OrderBy(x => x.Order).ToList();
         }
 
         public void Dispose()

@@ -35,8 +35,7 @@ namespace DrasaVex.DAL
 
         public Contact GetContact()
         {
-            var Contact1 = context.Contacts.Find(1);
-            return Contact1;
+            return context.Contacts.Find(1);
         }
         public void Dispose()
         {

@@ -60,8 +60,7 @@ namespace DrasaVex.DAL
 
         public List<JobRequest> Get_All()
         {
-            var List = context.Jobrequests.Include("Workposition").OrderBy(a => a.Createdate).ToList();
-            return List;
+            return context.Jobrequests.Include("Workposition").OrderBy(a => a.Createdate).ToList();
         }
 
         public void Dispose()

@@ -35,8 +35,7 @@ namespace DrasaVex.DAL
         {
             
 
-            var _mail= db.Mails.Find(new object[] { 1 });
-            return _mail;
+            return db.Mails.Find(new object[] { 1 });
         }
         public void Dispose()
         {

@@ -89,8 +89,7 @@ namespace DrasaVex.DAL
 
         public List<ProductionCategory> Get_All()
         {
-            List<ProductionCategory> result = this.db.Productioncategories.OrderBy(x => x.Order).ToList();
-            return result;
+            return this.db.Productioncategories.OrderBy(x => x.Order).ToList();
         }
 
         public void Dispose()

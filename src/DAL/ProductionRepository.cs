@@ -92,22 +92,19 @@ namespace DrasaVex.DAL
 
         public Production Get_Production(int productionid)
         {
-            var record = context.Productions.Find(productionid);
-            return record;
+            return context.Productions.Find(productionid);
         }
 
 
         public List<Production> Get_Productions()
         {
-            var List = context.Productions.Include("Ikon").ToList();
-            return List;
+            return context.Productions.Include("Ikon").ToList();
         }
 
 
         public List<ProductionCategory> Get_All_ProductionCategories()
         {
-            var List = context.Productioncategories.ToList();
-            return List;
+            return context.Productioncategories.ToList();
         }
 
         public List<Ikon> Get_Ikons()
@@ -168,8 +165,7 @@ namespace DrasaVex.DAL
 
         public List<ProductionImage> Get_ProductionImages(int productionid)
         {
-            var List = context.Productionimages.Where( a => a.Productionid == productionid).ToList();
-            return List;
+            return context.Productionimages.Where( a => a.Productionid == productionid).ToList();
         }
 
 

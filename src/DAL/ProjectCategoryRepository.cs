@@ -89,8 +89,7 @@ namespace DrasaVex.DAL
 
         public List<ProjectCategory> Get_All()
         {
-            List<ProjectCategory> result = this.db.Projectcategories.OrderBy(x => x.Order).ToList();
-            return result;
+            return this.db.Projectcategories.OrderBy(x => x.Order).ToList();
         }
 
         public void Dispose()

@@ -88,8 +88,7 @@ namespace DrasaVex.DAL
         {
             try
             {
-                var proj = db.Projects.Find(projectid);
-                return proj;
+                return db.Projects.Find(projectid);
             }
             catch(Exception)
             {
@@ -98,18 +97,15 @@ namespace DrasaVex.DAL
         }
         public List<Project> Get_Projects()
         {
-            var projs = db.Projects.Include("Projectcategory").ToList();
-            return projs;
+            return db.Projects.Include("Projectcategory").ToList();
         }
         public List<Service> Get_AllServices()
         {
-            var services = db.Services.ToList();
-            return services;
+            return db.Services.ToList();
         }
         public List<ProjectCategory> Get_All_ProjectCategories()
         {
-            var sectors = db.Projectcategories.ToList();
-            return sectors;
+            return db.Projectcategories.ToList();
         }
         public List<ServiceCategory> Get_All_ServiceCategories()
         {
@@ -171,8 +167,7 @@ namespace DrasaVex.DAL
         }
         public List<ProjectImage> Get_ProjectImages(int projectid)
         {
-            var projimgs = db.Projectimages.Where(x => x.Projectid == projectid).ToList();
-            return projimgs;
+            return db.Projectimages.Where(x => x.Projectid == projectid).ToList();
         }
         public bool Del_ProjectImage(int imageid)
         {

@@ -91,8 +91,7 @@ namespace DrasaVex.DAL
         }
         public List<Review> Get_Reviews()
         {
-            var _list = db.Reviews.ToList();
-            return _list;
+            return db.Reviews.ToList();
         }
         public void Dispose()
         {

@@ -91,20 +91,17 @@ namespace DrasaVex.DAL
          
         public Service Get_Service(int serviceid)
         {
-            Service service = context.Services.Find(new object[] { serviceid }); 
-            return service;
+            return context.Services.Find(new object[] { serviceid });
         }
 
         public List<Service> Get_Services()
         {
-            List<Service> services = context.Services.Include("Servicecategory").ToList(); 
-            return services;
+            return context.Services.Include("Servicecategory").ToList();
         }
 
         public List<ServiceCategory> Get_All_ServiceCategories()
         {
-            List<ServiceCategory> categories = context.Servicecategories.ToList();
-            return categories;
+            return context.Servicecategories.ToList();
         }
 
         public List<Ikon> Get_Ikons()
@@ -160,8 +157,7 @@ namespace DrasaVex.DAL
         }
         public List<ServiceImage> Get_ServiceImages(int serviceid)
         {
-            List<ServiceImage> images = context.Serviceimages.Where(a => a.Serviceid == serviceid).ToList();
-            return images;
+            return context.Serviceimages.Where(a => a.Serviceid == serviceid).ToList();
         }
 
         public bool Del_ServiceImage(int imageid)

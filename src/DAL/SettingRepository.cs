@@ -40,8 +40,7 @@ namespace DrasaVex.DAL
 
         public Setting GetSetting()
         {
-            Setting model = context.Settings.Find(new object[] { 1 });
-            return model;
+            return context.Settings.Find(new object[] { 1 });
         }
 
         public string Popupbanner_Upload(string imagename)

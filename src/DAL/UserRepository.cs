@@ -75,8 +75,7 @@ namespace DrasaVex.DAL
         }
         public List<User> Get_All()
         {
-            var searchresult = db.Users.OrderBy(s => s.Active == true).ToList();
-            return searchresult;
+            return db.Users.OrderBy(s => s.Active == true).ToList();
         }
         public void Dispose()
         {

@@ -73,8 +73,7 @@ namespace DrasaVex.DAL
 
         public List<WorkPosition> Get_All()
         {
-            var List = context.Workpositions.OrderBy(a=>a.Order).ToList();
-            return List;
+            return context.Workpositions.OrderBy(a=>a.Order).ToList();
         }
 
         public void Dispose()

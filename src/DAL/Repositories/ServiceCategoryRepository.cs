@@ -72,8 +72,7 @@ namespace DrasaVex.DAL
 
         public List<ServiceCategory> Get_All()
         {
-            var data = db.Servicecategories.OrderBy(i => i.Order).ToList();
-            return data;
+            return db.Servicecategories.OrderBy(i => i.Order).ToList();
         }
 
         public void Dispose()

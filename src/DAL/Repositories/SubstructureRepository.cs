@@ -93,8 +93,7 @@ namespace DrasaVex.DAL
 
         public List<Substructure> Get_Substructures()
         {
-            var data = db.Substructures.OrderBy(i => i.Order).ToList();
-            return data;
+            return db.Substructures.OrderBy(i => i.Order).ToList();
         }
 
         public void Dispose()
