@@ -22,7 +22,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                Certificate dbCertificate = this.db.Certificates.Find(new object[] { model.Certificateid });
+                Certificate dbCertificate = this.db.Certificates.Find(model.Certificateid);
 
                 if (dbCertificate == null)
                 {
@@ -56,10 +56,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                Certificate dbCertificate = this.db.Certificates.Find(new object[]
-                                                                          {
-                                                                              certificateid
-                                                                          });
+                Certificate dbCertificate = this.db.Certificates.Find(certificateid);
 
                 if (dbCertificate != null)
                 {
@@ -88,10 +85,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                Certificate dbCertificate = this.db.Certificates.Find(new object[]
-                                                                          {
-                                                                              certificateid
-                                                                          });
+                Certificate dbCertificate = this.db.Certificates.Find(certificateid);
 
                 if (dbCertificate != null)
                 {

@@ -18,7 +18,7 @@ namespace DrasaVex.DAL
             try
             {
             
-                var _mail = db.Mails.Find(new object[] { 1 });
+                var _mail = db.Mails.Find(1);
                 db.Entry(_mail).CurrentValues.SetValues(model);
                 db.SaveChanges();
                 status = true;
@@ -35,7 +35,7 @@ namespace DrasaVex.DAL
         {
             
 
-            return db.Mails.Find(new object[] { 1 });
+            return db.Mails.Find(1);
         }
         public void Dispose()
         {

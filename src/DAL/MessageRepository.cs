@@ -45,7 +45,7 @@ namespace DrasaVex.DAL
             var status = false;
             try
             {
-                var _msg = db.Messages.Find(new object[] { messageid });
+                var _msg = db.Messages.Find(messageid);
 
                 if (_msg!=null)
                 {

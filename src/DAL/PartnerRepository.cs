@@ -20,7 +20,7 @@ namespace DrasaVex.DAL
             try
             {
                
-                var _partner = db.Partners.Find(new object[] { model.Imageid });
+                var _partner = db.Partners.Find(model.Imageid);
 
                 if (_partner != null)
                 {
@@ -50,7 +50,7 @@ namespace DrasaVex.DAL
             var status = false;
             try
             {
-                var _partner = db.Partners.Find(new object[] { imageid });
+                var _partner = db.Partners.Find(imageid);
 
                 if (_partner != null)
                 {

@@ -23,7 +23,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                ProductionCategory dbProductionCategory = this.db.Productioncategories.Find(new object[] { model.Productioncategoryid });
+                ProductionCategory dbProductionCategory = this.db.Productioncategories.Find(model.Productioncategoryid);
 
                 if (dbProductionCategory == null)
                 {
@@ -61,10 +61,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                ProductionCategory dbProductionCategory = this.db.Productioncategories.Find(new object[]
-                                                                                       {
-                                                                                           productioncategoryid
-                                                                                       });
+                ProductionCategory dbProductionCategory = this.db.Productioncategories.Find(productioncategoryid);
 
                 if (dbProductionCategory != null)
                 {

@@ -23,7 +23,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                ProjectCategory dbProjectCategory = this.db.Projectcategories.Find(new object[] { model.Projectcategoryid });
+                ProjectCategory dbProjectCategory = this.db.Projectcategories.Find(model.Projectcategoryid);
 
                 if (dbProjectCategory == null)
                 {
@@ -61,10 +61,7 @@ namespace DrasaVex.DAL
 
             try
             {
-                ProjectCategory dbProjectCategory = this.db.Projectcategories.Find(new object[]
-                                                                                       {
-                                                                                           projectcategoryid
-                                                                                       });
+                ProjectCategory dbProjectCategory = this.db.Projectcategories.Find(projectcategoryid);
 
                 if (dbProjectCategory != null)
                 {

@@ -18,7 +18,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Review _review = db.Reviews.Find(new object[] { model.Reviewid });
+                Review _review = db.Reviews.Find(model.Reviewid);
 
                 if (_review == null)
                 {
@@ -48,7 +48,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Review _rev = db.Reviews.Find(new object[] { reviewid });
+                Review _rev = db.Reviews.Find(reviewid);
                 if (_rev != null)
                 {
                     db.Reviews.Remove(_rev);
@@ -71,7 +71,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Review _rev = db.Reviews.Find(new object[] { reviewid });
+                Review _rev = db.Reviews.Find(reviewid);
                 if (_rev != null)
                 {
                     _rev.Imagename = imagename;

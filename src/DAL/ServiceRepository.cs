@@ -23,7 +23,7 @@ namespace DrasaVex.DAL
             try
             {
 
-                Service service = context.Services.Find(new object[] { model.Serviceid });
+                Service service = context.Services.Find(model.Serviceid);
                 if (service == null)
                 { 
                     model.Seourl = model.Name.Trim().To_Seo_Url();
@@ -63,7 +63,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Service service = context.Services.Find(new object[] { serviceid });
+                Service service = context.Services.Find(serviceid);
                 if (service != null)
                 {
                     var serviceimages = from a in context.Serviceimages where a.Serviceid == serviceid select a;
@@ -91,7 +91,7 @@ namespace DrasaVex.DAL
          
         public Service Get_Service(int serviceid)
         {
-            return context.Services.Find(new object[] { serviceid });
+            return context.Services.Find(serviceid);
         }
 
         public List<Service> Get_Services()
@@ -114,7 +114,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                ServiceImage image = context.Serviceimages.Find(new object[] { model.Imageid});
+                ServiceImage image = context.Serviceimages.Find(model.Imageid);
                 if (image != null)
                 {
                     image.Imagename = model.Imagename; 
@@ -140,7 +140,7 @@ namespace DrasaVex.DAL
             string result = "noproject.jpg";
             try
             {
-                Service service = context.Services.Find(new object[] { serviceid });
+                Service service = context.Services.Find(serviceid);
                 if (service != null)
                 {
                     service.Coverimagename = coverimagename;

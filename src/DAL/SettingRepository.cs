@@ -20,7 +20,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {  
-                       Setting dtl = context.Settings.Find(new object[] { 1 });
+                       Setting dtl = context.Settings.Find(1);
                        string dtimagname = dtl.Imagename;
                        string dtvideolink = dtl.Videobannerlink;
                        context.Entry(dtl).CurrentValues.SetValues(model);
@@ -40,7 +40,7 @@ namespace DrasaVex.DAL
 
         public Setting GetSetting()
         {
-            return context.Settings.Find(new object[] { 1 });
+            return context.Settings.Find(1);
         }
 
         public string Popupbanner_Upload(string imagename)
@@ -48,7 +48,7 @@ namespace DrasaVex.DAL
            string imgname = string.Empty;
             try
             {
-                Setting dtl = context.Settings.Find(new object[] { 1 });
+                Setting dtl = context.Settings.Find(1);
                 dtl.Imagename = imagename;
                 context.SaveChanges();
                 imgname = imagename;
@@ -65,7 +65,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Setting dtl = context.Settings.Find(new object[] { 1 });
+                Setting dtl = context.Settings.Find(1);
                 dtl.Videobannerlink = bannervideolink;
                 int updated = context.SaveChanges();
                 result = updated == 0 ? false : true;
@@ -82,7 +82,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Setting dtl = context.Settings.Find(new object[] { 1 });
+                Setting dtl = context.Settings.Find(1);
                 dtl.Videobannerlink = string.Empty;
                 int updated = context.SaveChanges();
                 result = updated == 0 ? false : true;

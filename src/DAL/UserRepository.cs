@@ -32,7 +32,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                User _controlfind = db.Users.Find(new object[] { model.Userid });
+                User _controlfind = db.Users.Find(model.Userid);
                 if (_controlfind == null)
                 {
                     db.Users.Add(model);
@@ -55,7 +55,7 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                User _controlfind = db.Users.Find(new object[] { model.Userid });
+                User _controlfind = db.Users.Find(model.Userid);
                 if (_controlfind != null)
                 {
                     db.Users.Remove(_controlfind);
