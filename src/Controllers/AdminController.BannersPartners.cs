@@ -60,7 +60,7 @@ namespace DrasaVex.Controllers
                     {
                         string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), profileImageName);
                         WebImage Resim = new WebImage(model.File.InputStream);
-                        Resim = Resim.Save(Dizin, null, false);
+                        Resim.Save(Dizin, null, false);
 
                         sonuc.result = true;
                         sonuc.header = "Banner";
@@ -284,7 +284,7 @@ namespace DrasaVex.Controllers
                         string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), profileImageName);
                         WebImage Resim = new WebImage(model.File.InputStream);
                         Resim = Resim.Resize(200, 50, false, true);
-                        Resim = Resim.Save(Dizin, null, false);
+                        Resim.Save(Dizin, null, false);
 
                         sonuc.result = true;
                         sonuc.header = "Banner";

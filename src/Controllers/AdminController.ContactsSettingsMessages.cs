@@ -28,7 +28,7 @@ namespace DrasaVex.Controllers
             var rep = new ContactRepository();
             model.Contact = rep.GetContact();
 
-            model.User = Session[AppStrings.USER] as User;
+            model.User = Session["User"] as User;
             return View(model);
         }
 
@@ -61,7 +61,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.activePage = RouteData.Values[AppStrings.CONTROLLER];
             SettingsViewModel model = new SettingsViewModel();
-            model.User = Session[AppStrings.USER] as User;
+            model.User = Session["User"] as User;
             using (SettingRepository rep = new SettingRepository())
             {
                 model.Settings = rep.GetSetting();
@@ -99,9 +99,7 @@ namespace DrasaVex.Controllers
             {
                 if (File.ContentLength > 0)
                 {
-                    string name = string.Empty;
-                    var result = Guid.NewGuid();
-                    name = result.ToString();
+                    string name = Guid.NewGuid().ToString();
                     string ext = Path.GetExtension(File.FileName);
                     name = String.Format("{0}{1}", name, ext);
                     using (SettingRepository rep = new SettingRepository())
@@ -154,7 +152,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.activePage = RouteData.Values[AppStrings.CONTROLLER];
             MessageViewModel model = new MessageViewModel();
-            model.User = Session[AppStrings.USER] as User;
+            model.User = Session["User"] as User;
             using (MessageRepository rep = new MessageRepository())
             {
                 model.Messages = rep.Get_Messages();

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.Mvc;
-using DrasaVex.Helper;
 using DrasaVex.Filters;
 using DrasaVex.ViewModels.Admin;
 using DrasaVex.DAL;
@@ -20,7 +19,7 @@ namespace DrasaVex.Controllers
             ViewBag.Head = RouteData.Values["action"];
             WorkPositionViewModel model = new WorkPositionViewModel();
             WorkPositionRepository workpositionrepository = new WorkPositionRepository();
-            model.User = SessionHelper.KullaniciGetir(Session[Config.Current.KullaniciOturum]);
+            model.User = Session["User"] as User;
             model.Workpositions = workpositionrepository.Get_All();
 
             return View(model);
@@ -87,7 +86,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.Head = RouteData.Values["action"];
             JobRequestsViewModel model = new JobRequestsViewModel();
-            model.User = SessionHelper.KullaniciGetir(Session[Config.Current.KullaniciOturum]);
+            model.User = Session["User"] as User;
             JobRequestRepository jobrequestrepository = new JobRequestRepository();
             model.Jobrequests = jobrequestrepository.Get_All();
             return View(model);

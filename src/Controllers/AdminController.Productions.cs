@@ -23,7 +23,7 @@ namespace DrasaVex.Controllers
 
             ProductionCategoryRepository db=new ProductionCategoryRepository();
             ProductionCategoryViewModel model =  new ProductionCategoryViewModel();
-            model.User =(DrasaVex.Models.User)Session[AlvetraVariables.ActiveUser];
+            model.User =(DrasaVex.Models.User)Session["User"];
             model.Productioncategories = db.Get_All();
             return View(model);
             
@@ -105,7 +105,7 @@ namespace DrasaVex.Controllers
             using (ProductionRepository db = new ProductionRepository())
             {
                 ProductionsViewModel model = new ProductionsViewModel();
-                model.User = (DrasaVex.Models.User)Session[AlvetraVariables.ActiveUser];
+                model.User = (DrasaVex.Models.User)Session["User"];
                 model.Productioncategories = db.Get_All_ProductionCategories();
                 model.Productions = db.Get_Productions();
                 return View(model);
@@ -120,7 +120,7 @@ namespace DrasaVex.Controllers
             ViewBag.CurrentPage = RouteData.Values["action"];
             ProductionRepository db=new ProductionRepository();
             ProductionViewModel model = new ProductionViewModel();
-            model.User = (DrasaVex.Models.User)Session[AlvetraVariables.ActiveUser];
+            model.User = (DrasaVex.Models.User)Session["User"];
             model.Productioncategories = db.Get_All_ProductionCategories();
             model.Production = db.Get_Production(Convert.ToInt32(id));
 

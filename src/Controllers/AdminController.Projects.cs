@@ -20,7 +20,7 @@ namespace DrasaVex.Controllers
 
             ProjectCategoryRepository db = new ProjectCategoryRepository();
             ProjectCategoryViewModel model = new ProjectCategoryViewModel();
-            model.User = (DrasaVex.Models.User)Session[AlvetraVariables.ActiveUser];
+            model.User = (DrasaVex.Models.User)Session["User"];
             model.Projectcategories = db.Get_All();
             return View(model);
 
@@ -85,7 +85,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.ActiveTab = RouteData.Values["id"];
             ProjectsViewModel model = new ProjectsViewModel();
-            model.User = Cast.User(Session["User"]);
+            model.User = Session["User"] as User;
             using(ProjectRepository repo=new ProjectRepository())
             {
                 model.Projects = repo.Get_Projects();
@@ -98,7 +98,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.ActiveTab = RouteData.Values["id"];
             ProjectViewModel model = new ProjectViewModel();
-            model.User = Cast.User(Session["User"]);
+            model.User = Session["User"] as User;
             using(ProjectRepository repo=new ProjectRepository())
             {
                 model.Projectcategories = repo.Get_All_ProjectCategories();

@@ -133,7 +133,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.menu = RouteData.Values["id"];
             SubstructureViewModel model = new SubstructureViewModel();
-            model.User = SessionPersister.User;
+            model.User = Session["User"] as User;
             using(SubstructureRepository repo=new SubstructureRepository())
             {
                 model.Substructures = repo.Get_Substructures();
@@ -244,7 +244,7 @@ namespace DrasaVex.Controllers
         {
             ViewBag.menu = RouteData.Values["id"];
             CertificateViewModel model = new CertificateViewModel();
-            model.User = SessionPersister.User;
+            model.User = Session["User"] as User;
             using (CertificateRepository repo = new CertificateRepository())
             {
                 model.Certificates = repo.Get_Certificates();

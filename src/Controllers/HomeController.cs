@@ -105,10 +105,10 @@ Message : " + model.Content + @"
                 mailMessage.IsBodyHtml = true;
                 SmtpClient smtp = new SmtpClient();
                 smtp.Host = mail.Smtpaddress;
-                smtp.Port = (int)mail.Smtpport;
+                smtp.Port = mail.Smtpport;
                 smtp.UseDefaultCredentials = false;
                 smtp.Credentials = new System.Net.NetworkCredential(mail.EMail.Trim(), mail.Password.Trim());
-                smtp.EnableSsl = (bool)mail.Ssl;
+                smtp.EnableSsl = mail.Ssl;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtp.Send(mailMessage);
             }

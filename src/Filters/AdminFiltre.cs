@@ -10,7 +10,7 @@ namespace DrasaVex.Filters
     {
         public override void OnActionExecuting(ActionExecutingContext filterContext)
         {
-            if (filterContext.HttpContext.Session[AlvetraVariables.ActiveUser] == null)
+            if (filterContext.HttpContext.Session["User"] == null)
             {
                 filterContext.Result = new RedirectToRouteResult(new RouteValueDictionary(new { controller = "Admin", action = "Login" }));
             }
