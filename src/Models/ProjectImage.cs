@@ -10,7 +10,7 @@ namespace DrasaVex.Models
         public int Imageid { get; set; }
         public int Projectid { get; set; }
         [ForeignKey("Projectid")]
-        public virtual Project Service { get; set; }
+        public virtual Project Project { get; set; }
 
         public string Imagename { get; set; }
     }
