@@ -41,14 +41,14 @@ namespace DrasaVex.Controllers
             {
                 if (model.File.ContentLength > 0 && HasMediaFileExtension(model.File.FileName, "image"))
                 {
-                    var profileImageName = Guid.NewGuid().ToString();
+                    var fileName = Guid.NewGuid().ToString();
                     var extension = Path.GetExtension(model.File.FileName);
-                    profileImageName = profileImageName + extension;
+                    fileName = fileName + extension;
 
                     var uploaditem = new BannerImage();
                     uploaditem.Imageid = model.Imageid;
                     uploaditem.Order = model.Order;
-                    uploaditem.Imagename = profileImageName;//Resim ismi Guid olarak yaratiliyor
+                    uploaditem.Imagename = fileName;//Resim ismi Guid olarak yaratiliyor
 
                     bool result = false;
                     using (var bannerrep = new BannerRepository())
@@ -58,7 +58,7 @@ namespace DrasaVex.Controllers
 
                     if (result)
                     {
-                        string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), profileImageName);
+                        string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), fileName);
                         WebImage Resim = new WebImage(model.File.InputStream);
                         Resim.Save(Dizin, null, false);
 
@@ -168,18 +168,18 @@ namespace DrasaVex.Controllers
                 {
                     var result = false;
 
-                    var profileImageName = Guid.NewGuid().ToString();
+                    var fileName = Guid.NewGuid().ToString();
                     var extension = Path.GetExtension(File.FileName);
-                    profileImageName = profileImageName + extension;
+                    fileName = fileName + extension;
 
                     using (var setrepo = new SettingRepository())
                     {
-                        result = setrepo.Bannervideo_Upload(profileImageName);
+                        result = setrepo.Bannervideo_Upload(fileName);
                     }
 
                     if (result)
                     {
-                        string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), profileImageName);
+                        string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), fileName);
                         File.SaveAs(Dizin);
 
                         sonuc.result = true;
@@ -265,23 +265,23 @@ namespace DrasaVex.Controllers
             {
                 if (model.File.ContentLength > 0 && HasMediaFileExtension(model.File.FileName, "image"))
                 {
-                    var profileImageName = Guid.NewGuid().ToString();
+                    var fileName = Guid.NewGuid().ToString();
                     var extension = Path.GetExtension(model.File.FileName);
-                    profileImageName = profileImageName + extension;
+                    fileName = fileName + extension;
 
                     var uploaditem = new PartnerImage();
                     uploaditem.Imageid = model.Imageid;
-                    uploaditem.Imagename = profileImageName;//Resim ismi Guid olarak yaratiliyor
+                    uploaditem.Imagename = fileName;//Resim ismi Guid olarak yaratiliyor
 
                     bool result = false;
-                    using (var bannerrep = new PartnerRepository())
+                    using (var partnerrep = new PartnerRepository())
                     {
-                        result = bannerrep.Partner_Add_Update(uploaditem);
+                        result = partnerrep.Partner_Add_Update(uploaditem);
                     }
 
                     if (result)
                     {
-                        string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), profileImageName);
+                        string Dizin = Path.Combine(Server.MapPath("/uploadfile/bannerImage/"), fileName);
                         WebImage Resim = new WebImage(model.File.InputStream);
                         Resim = Resim.Resize(200, 50, false, true);
                         Resim.Save(Dizin, null, false);
@@ -325,9 +325,9 @@ namespace DrasaVex.Controllers
         {
 
             var result = false;
-            using (var banner = new PartnerRepository())
+            using (var partnerrep = new PartnerRepository())
             {
-                result = banner.Partner_Delete(imageid);
+                result = partnerrep.Partner_Delete(imageid);
             }
 
             var sonuc = new SonucModel();

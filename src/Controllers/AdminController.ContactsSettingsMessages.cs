@@ -86,7 +86,7 @@ namespace DrasaVex.Controllers
             else
             {
                 sonuc.result = false; sonuc.header = MesajStrings.HataHeader;
-                sonuc.content = MesajStrings.AyarlarKaydaedilemedi;
+                sonuc.content = MesajStrings.AyarlarKaydedilemedi;
             }
             return Json(sonuc);
         }

@@ -20,13 +20,13 @@ namespace DrasaVex.Controllers
         public ActionResult Servicecategories()
         {
             ViewBag.PageName = RouteData.Values["action"];
-            var modal = new ViewModels.Admin.ServiceCategoryViewModel();
+            var model = new ViewModels.Admin.ServiceCategoryViewModel();
 
             ServiceCategoryRepository servicecategories = new ServiceCategoryRepository();
 
-            modal.User = (DrasaVex.Models.User)Session["User"];
-            modal.Servicecategories = servicecategories.Get_All();
-            return View(modal);
+            model.User = (DrasaVex.Models.User)Session["User"];
+            model.Servicecategories = servicecategories.Get_All();
+            return View(model);
         }
 
         [AjaxOnly(Order = 1)]
@@ -84,21 +84,21 @@ namespace DrasaVex.Controllers
         public ActionResult Services()
         {
             ViewBag.PageName = RouteData.Values["action"];
-            var modal = new ServicesViewModel();
+            var model = new ServicesViewModel();
 
             using (ServiceRepository services = new ServiceRepository())
             {
-                modal.User = (DrasaVex.Models.User)Session["User"];
-                modal.Servicecategories = services.Get_All_ServiceCategories();
-                modal.Services = services.Get_Services();
+                model.User = (DrasaVex.Models.User)Session["User"];
+                model.Servicecategories = services.Get_All_ServiceCategories();
+                model.Services = services.Get_Services();
             }
-            return View(modal);
+            return View(model);
         }
 
         [AdminFiltre]
         public ActionResult Servicedetail(string id)
         {
-            var modal = new ServiceViewModel();
+            var model = new ServiceViewModel();
             try
             {
                 ViewBag.PageName = RouteData.Values["action"];
@@ -106,23 +106,23 @@ namespace DrasaVex.Controllers
 
                 using (ServiceRepository services = new ServiceRepository())
                 {
-                    modal.User = sessionuser;
-                    modal.Servicecategories = services.Get_All_ServiceCategories();
-                    modal.Service = services.Get_Service(Convert.ToInt32(id));
-                    modal.Ikons = services.Get_Ikons();
+                    model.User = sessionuser;
+                    model.Servicecategories = services.Get_All_ServiceCategories();
+                    model.Service = services.Get_Service(Convert.ToInt32(id));
+                    model.Ikons = services.Get_Ikons();
                 }
 
-                if (modal.Service==null)
+                if (model.Service==null)
                 {
-                    modal.Service = new Service();
-                    modal.Service.Desc = string.Empty;
-                    modal.Service.Header = string.Empty;
-                    modal.Service.Keyword = string.Empty;
-                    modal.Service.Longdesc = string.Empty;
-                    modal.Service.Name = string.Empty;
-                    modal.Service.Order = 0;
-                    modal.Service.Seourl = string.Empty;
-                    modal.Service.Coverimagename = "default-image.png";
+                    model.Service = new Service();
+                    model.Service.Desc = string.Empty;
+                    model.Service.Header = string.Empty;
+                    model.Service.Keyword = string.Empty;
+                    model.Service.Longdesc = string.Empty;
+                    model.Service.Name = string.Empty;
+                    model.Service.Order = 0;
+                    model.Service.Seourl = string.Empty;
+                    model.Service.Coverimagename = "default-image.png";
                 }
 
 
@@ -131,7 +131,7 @@ namespace DrasaVex.Controllers
             {
             }
             
-            return View(modal);
+            return View(model);
         }
 
         [AjaxOnly(Order = 1)]

@@ -109,16 +109,16 @@ namespace DrasaVex.DAL
         }
         public List<ServiceCategory> Get_All_ServiceCategories()
         {
-            var pcats = db.Servicecategories.ToList();
+            var categories = db.Servicecategories.ToList();
             try
             {
-                pcats = db.Servicecategories.ToList();
+                categories = db.Servicecategories.ToList();
             }
             catch (Exception)
             {
-                pcats = new List<ServiceCategory>();
+                categories = new List<ServiceCategory>();
             }
-            return pcats;
+            return categories;
         }
         
         public bool Upload_ProjectImage(ProjectImage model)
@@ -193,8 +193,8 @@ namespace DrasaVex.DAL
             var result = false;
             try
             {
-                var projdetil = db.Projectdetails.Find(model.Projectdetailid);
-                if(projdetil == null)
+                var projdetail = db.Projectdetails.Find(model.Projectdetailid);
+                if(projdetail == null)
                 {
                     db.Projectdetails.Add(model);
                     db.SaveChanges();
@@ -202,9 +202,9 @@ namespace DrasaVex.DAL
                 }
                 else
                 {
-                    projdetil.Header = model.Header?.Trim();
-                    projdetil.Content = model.Content?.Trim();
-                    projdetil.Order = model.Order;
+                    projdetail.Header = model.Header?.Trim();
+                    projdetail.Content = model.Content?.Trim();
+                    projdetail.Order = model.Order;
                     db.SaveChanges();
                     result = true;
                 }

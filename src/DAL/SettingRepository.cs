@@ -20,13 +20,13 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {  
-                       Setting dtl = context.Settings.Find(1);
-                       string dtimagname = dtl.Imagename;
-                       string dtvideolink = dtl.Videobannerlink;
-                       context.Entry(dtl).CurrentValues.SetValues(model);
+                       Setting setting = context.Settings.Find(1);
+                       string imagename = setting.Imagename;
+                       string videobannerlink = setting.Videobannerlink;
+                       context.Entry(setting).CurrentValues.SetValues(model);
 
-                       dtl.Imagename = dtimagname;
-                       dtl.Videobannerlink = dtvideolink;
+                       setting.Imagename = imagename;
+                       setting.Videobannerlink = videobannerlink;
 
                        int updated = context.SaveChanges();
                        result = updated == 0 ? false : true; 
@@ -48,8 +48,8 @@ namespace DrasaVex.DAL
            string imgname = string.Empty;
             try
             {
-                Setting dtl = context.Settings.Find(1);
-                dtl.Imagename = imagename;
+                Setting setting = context.Settings.Find(1);
+                setting.Imagename = imagename;
                 context.SaveChanges();
                 imgname = imagename;
             }
@@ -65,8 +65,8 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Setting dtl = context.Settings.Find(1);
-                dtl.Videobannerlink = bannervideolink;
+                Setting setting = context.Settings.Find(1);
+                setting.Videobannerlink = bannervideolink;
                 int updated = context.SaveChanges();
                 result = updated == 0 ? false : true;
             }
@@ -82,8 +82,8 @@ namespace DrasaVex.DAL
             bool result = false;
             try
             {
-                Setting dtl = context.Settings.Find(1);
-                dtl.Videobannerlink = string.Empty;
+                Setting setting = context.Settings.Find(1);
+                setting.Videobannerlink = string.Empty;
                 int updated = context.SaveChanges();
                 result = updated == 0 ? false : true;
             }

@@ -28,7 +28,7 @@ namespace DrasaVex.Resources
         public const string IletisimKaydedildi = "İletişim bilgileri kaydedildi.";
         public const string IletisimKaydedilemedi = "İletişim bilgileri kaydedilirken hata oluştu! Lütfen tekrar deneyin.";
         public const string AyarlarKaydedildi = "Ayarlar kaydedildi.";
-        public const string AyarlarKaydaedilemedi = "Ayarlar kaydedilirken hata oluştu! Lütfen tekrar deneyin.";
+        public const string AyarlarKaydedilemedi = "Ayarlar kaydedilirken hata oluştu! Lütfen tekrar deneyin.";
         public const string FotoBasariylaKaydedildi = "Fotoğraf başarıyla kaydedildi.";
         public const string FotoKaydedilemedi = "Fotoğraf kaydedilirken hata oluştu! Lütfen tekrar deneyin.";
         public const string FotoDegerlendirilemedi = "Lütfen yüklemek için bir fotoğraf seçiniz.";
