@@ -40,16 +40,16 @@ namespace DrasaVex.Resources
     {
         public static class Generic
         {
-            public const string Saved = "Kayıt başarıyla kaydedildi.";
-            public const string Deleted = "Kayıt başarıyla silindi.";
-            public const string Error = "İşlem sırasında bir hata oluştu. Lütfen tekrar deneyin.";
+            public const string Saved = Dictionary.SuccessAdd;
+            public const string Deleted = Dictionary.SuccessDelete;
+            public const string Error = Dictionary.ErrorProblem;
             public const string Security = "Yüklemek istediğiniz dosya geçersiz.";
         }
 
         public static class ProductionImage
         {
             public const string Saved_Database_Error = "Resim veritabanına kaydedilirken hata oluştu.";
-            public const string Notfile_Selected = "Lütfen yüklemek için bir resim seçiniz.";
+            public const string Notfile_Selected = Dictionary.ErrorImageSize;
         }
     }
 }
