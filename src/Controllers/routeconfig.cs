@@ -9,13 +9,13 @@ namespace DrasaVex
         {
             routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
 
-            Route routePOST = routes.MapRoute(
+            routes.MapRoute(
                 name: "POST",
                 url: "{controller}/{action}/{id}",
                 defaults: new { controller = "Home", action = "Index", id = UrlParameter.Optional }
             );
 
-            Route routeGET = routes.MapRoute(
+            routes.MapRoute(
                 name: "GET",
                 url: "{methodName}",
                 defaults: new { controller = "Home", action = "Index", id = UrlParameter.Optional }

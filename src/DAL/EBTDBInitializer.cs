@@ -40,7 +40,6 @@ namespace DrasaVex.DAL
             context.Settings.Add(s);
             context.Aboutuses.Add(a1);
             context.Contacts.Add(c);
-            context.Aboutuses.Add(a1);
 
             context.SaveChanges();
 
